@@ -1,0 +1,8 @@
+namespace BKHandler
+{
+    public enum ErrorMessageType
+    {
+        OnlyMessage = 0,
+        MessageAndCode = 1,
+    }
+}

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Windows.Forms;
-using iT.Instrument;
 using System.Windows.Forms.DataVisualization.Charting;
 using NationalInstruments.NI4882;
 using System.Threading;

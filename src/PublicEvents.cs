@@ -9,6 +9,8 @@ using System.Timers;
 
 namespace Program_Software
 {
+    public delegate void UpdateComport(string[] source);
+
     public partial class Form1 : Form
     {
         private void search_timer_Elapsed(object sender, ElapsedEventArgs e)

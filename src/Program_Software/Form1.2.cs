@@ -16,9 +16,6 @@ using System.Timers;
 using System.Web;
 using System.Windows.Forms;
 using VCI_CAN_DotNET;
-using VCI_CAN_DotNET.Enumeration;
-using VCI_CAN_DotNET.Interface;
-using VCI_CAN_DotNET.Structure;
 namespace Program_Software
 {
     public partial class Form1 : Form

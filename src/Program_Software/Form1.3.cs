@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Management;
 using System.IO;
 using System.Runtime.InteropServices;
-using VciCan20;
 using LanveTra;
 using System.Data;
 using System.Drawing;

@@ -9,7 +9,6 @@ using System.IO.Ports;
 using LanveTra;
 using System.Timers;
 using System.Threading;
-using GeneralDefine;
 using System.Diagnostics;
 using VCI_CAN_DotNET;
 
@@ -238,9 +237,9 @@ namespace Program_Software
             if (this.Logo_Select == 1)
                 this.pictureBox1.Image = Properties.Resources.bk_logo;
             else if (this.Logo_Select == 2)
-                this.pictureBox1.Image = Properties.Resources.zenrorix_logo;
+                this.pictureBox1.Image = Properties.Resources.itech_logo;
             else if (this.Logo_Select == 3)
-                this.pictureBox1.Image = Properties.Resources.jalvevex_logo;
+                this.pictureBox1.Image = Properties.Resources.motech_logo;
             this.search_timer.Elapsed += new ElapsedEventHandler(search_timer_Elapsed);
             this.search_timer.Interval = 500;
             this.search_timer.Enabled = true;

@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Program_Software;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Program_Software.Tests
+{
+    /// <summary>Form1 as Program.Main creates it, shown on one shared UI thread, with what a person would do.</summary>
+    public sealed class App : IDisposable
+    {
+        static Control pump;
+
+        public Form1 Form { get; private set; }
+
+        public App()
+        {
+            if (pump == null)
+            {
+                var ready = new ManualResetEventSlim();
+                var t = new Thread(() =>
+                {
+                    pump = new Control();
+                    pump.CreateControl();
+                    ready.Set();
+                    Application.Run();
+                }) { IsBackground = true };
+                t.SetApartmentState(ApartmentState.STA);
+                t.Start();
+                ready.Wait();
+            }
+            Run(() => { Form = new Form1(); Form.Show(); });
+        }
+
+        public void Run(Action action) => pump.Invoke(action);
+        public T Run<T>(Func<T> f) => (T)pump.Invoke(f);
+        /// <summary>For a click that opens a modal dialog: it returns at once.</summary>
+        public void Post(Action action) => pump.BeginInvoke(action);
+
+        public T Get<T>(string name) where T : Control => Run(() => (T)Form.Controls.Find(name, true).Single());
+        public string Text(string name) => Run(() => Form.Controls.Find(name, true).Single().Text);
+        public void Click(string name) => Run(() => ((Button)Form.Controls.Find(name, true).Single()).PerformClick());
+        public void PostClick(string name) => Post(() => ((Button)Form.Controls.Find(name, true).Single()).PerformClick());
+        public void SetText(string name, string text) => Run(() => Form.Controls.Find(name, true).Single().Text = text);
+
+        public T Field<T>(string name) => Run(() => (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form));
+
+        public static void WaitUntil(Func<bool> condition, int seconds = 20, string what = "condition")
+        {
+            var end = DateTime.Now.AddSeconds(seconds);
+            while (!condition())
+            {
+                if (DateTime.Now > end) throw new TimeoutException("Timed out waiting for " + what);
+                Thread.Sleep(50);
+            }
+        }
+
+        /// <summary>Waits for an open form other than Form1 that matches, on the UI thread.</summary>
+        public Form WaitForm(Func<Form, bool> match, int seconds = 20)
+        {
+            Form found = null;
+            WaitUntil(() => (found = Run(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != Form && f.Visible && match(f)))) != null, seconds, "a dialog");
+            return found;
+        }
+
+        /// <summary>Waits for a message box, presses the button with that text and returns the message.</summary>
+        public string Answer(string button = "OK", int seconds = 20)
+        {
+            var box = WaitForm(f => f.GetType().Name == "MessageBoxForm", seconds);
+            return Run(() =>
+            {
+                var text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
+                box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
+                return text;
+            });
+        }
+
+        public void Dispose()
+        {
+            Run(() =>
+            {
+                foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != Form).ToList()) f.Close();
+                Form.Close();
+                Form.Dispose();
+            });
+        }
+    }
+}

@@ -135,8 +135,7 @@ namespace Program_Software
                                     sCmd, db_Time, db_Volt, db_SRV, db_Curr));
                                 return;
                             }
-                            if(runProduct.Channel == 1)
-                                ps.ValueList.Add(new ProgramValue() { Order = i, OnTime = db_Time, Volt1 = db_Volt, SRV1 = db_SRV, Curr1 = db_Curr });
+                            ps.ValueList.Add(new ProgramValue() { Order = i, OnTime = db_Time, Volt1 = db_Volt, SRV1 = db_SRV, Curr1 = db_Curr });
                         }
                         if(runProduct.Channel == 2)
                         {
@@ -166,9 +165,8 @@ namespace Program_Software
                                         sCmd, db, db_Volt2, db_SRV2, db_Curr2));
                                     return;
                                 }
+                                ps.ValueList[i - 1].Volt2 = db_Volt2; ps.ValueList[i - 1].SRV2 = db_SRV2; ps.ValueList[i - 1].Curr2 = db_Curr2;
                             }
-                            ps.ValueList.Add(new ProgramValue() { Order = i, OnTime = db_Time, Volt1 = db_Volt, SRV1 = db_SRV, Curr1 = db_Curr,
-                                                                  Volt2 = db_Volt2, SRV2 = db_SRV2, Curr2 = db_Curr2 });
 
                         }
                     }

@@ -43,8 +43,17 @@ namespace Program_Software.Tests
 
         public T Get<T>(string name) where T : Control => Run(() => (T)Form.Controls.Find(name, true).Single());
         public string Text(string name) => Run(() => Form.Controls.Find(name, true).Single().Text);
-        public void Click(string name) => Run(() => ((Button)Form.Controls.Find(name, true).Single()).PerformClick());
-        public void PostClick(string name) => Post(() => ((Button)Form.Controls.Find(name, true).Single()).PerformClick());
+        public void Click(string name) => Run(() => Shown<Button>(name).PerformClick());
+        public void PostClick(string name) => Post(() => Shown<Button>(name).PerformClick());
+
+        /// <summary>Brings the control's tab to the front, as a person does before using it (a hidden button does not click).</summary>
+        T Shown<T>(string name) where T : Control
+        {
+            var control = (T)Form.Controls.Find(name, true).Single();
+            for (Control c = control; c != null; c = c.Parent)
+                if (c is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
+            return control;
+        }
         public void SetText(string name, string text) => Run(() => Form.Controls.Find(name, true).Single().Text = text);
 
         public T Field<T>(string name) => Run(() => (T)typeof(Form1).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Form));
@@ -77,6 +86,45 @@ namespace Program_Software.Tests
                 box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
                 return text;
             });
+        }
+
+        /// <summary>Waits for the file dialog, types the full path as the file name and presses Open or Save.</summary>
+        public void AnswerFileDialog(string path)
+        {
+            var dialog = WaitForm(f => f.GetType().Name == "DialogForm");
+            Run(() =>
+            {
+                var all = All(dialog).ToList();
+                all.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = path;
+                all.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
+            });
+        }
+
+        /// <summary>A double click on a grid cell, raised by the grid as a person's double click is.</summary>
+        public void PostDoubleClick(string grid, int column, int row)
+        {
+            Post(() => typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Get<DataGridView>(grid), new object[] { new DataGridViewCellEventArgs(column, row) }));
+        }
+
+        /// <summary>Fills a dialog's boxes by name and presses one of its buttons.</summary>
+        public void Fill(Form dialog, string button, params string[] nameValues)
+        {
+            Run(() =>
+            {
+                for (int i = 0; i < nameValues.Length; i += 2)
+                    dialog.Controls.Find(nameValues[i], true).Single().Text = nameValues[i + 1];
+            });
+            Post(() => ((Button)dialog.Controls.Find(button, true).Single()).PerformClick());
+        }
+
+        public static System.Collections.Generic.IEnumerable<Control> All(Control parent)
+        {
+            foreach (Control c in parent.Controls)
+            {
+                yield return c;
+                foreach (var d in All(c)) yield return d;
+            }
         }
 
         public void Dispose()

@@ -101,9 +101,11 @@ namespace Program_Software.Tests
         }
 
         /// <summary>A double click on a grid cell, raised by the grid as a person's double click is.</summary>
-        public void PostDoubleClick(string grid, int column, int row)
+        public void PostDoubleClick(string grid, int column, int row) => PostCellEvent(grid, "OnCellDoubleClick", column, row);
+
+        public void PostCellEvent(string grid, string raise, int column, int row)
         {
-            Post(() => typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+            Post(() => typeof(DataGridView).GetMethod(raise, BindingFlags.NonPublic | BindingFlags.Instance)
                 .Invoke(Get<DataGridView>(grid), new object[] { new DataGridViewCellEventArgs(column, row) }));
         }
 

@@ -134,6 +134,8 @@ namespace LanveTra
         private const int RECEIVE_TMO = 2000;
         private const int ZERO = 0;
         static int m_xid = 1000;
+        /// <summary>Where the discovery packet goes: the broadcast address, or one host's address.</summary>
+        public static IPAddress DiscoveryAddress = IPAddress.Broadcast;
 
         public static IPEndPoint[] GetLXIs()
         {
@@ -228,7 +230,7 @@ namespace LanveTra
             {
                 // Initialize the UDP broadcast endpoint.
 
-                IPEndPoint sIpEndPoint = new IPEndPoint(IPAddress.Broadcast, RPC_SRV_PORT);
+                IPEndPoint sIpEndPoint = new IPEndPoint(DiscoveryAddress, RPC_SRV_PORT);
 
                 // Initialize the UDP client.
 

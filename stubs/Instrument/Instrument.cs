@@ -160,6 +160,7 @@ namespace Instrument
     {
         readonly Supply supply;
         readonly TcpListener listener;
+        UdpClient portmap;
 
         public Server(int port, Supply supply)
         {
@@ -184,7 +185,11 @@ namespace Instrument
             }) { IsBackground = true }.Start();
         }
 
-        public void Stop() => listener.Stop();
+        public void Stop()
+        {
+            listener.Stop();
+            portmap?.Close();
+        }
 
         void Serve(TcpClient client)
         {
@@ -210,13 +215,15 @@ namespace Instrument
         /// <summary>Answers a portmap GETPORT for VXI-11 (program 395183) on UDP 127.0.0.1:111 with this server's port.</summary>
         public void AnswerPortmap()
         {
-            var udp = new UdpClient(new IPEndPoint(IPAddress.Loopback, 111));
+            var udp = portmap = new UdpClient(new IPEndPoint(IPAddress.Loopback, 111));
             new Thread(() =>
             {
                 while (true)
                 {
                     var from = new IPEndPoint(IPAddress.Any, 0);
-                    byte[] call = udp.Receive(ref from);
+                    byte[] call;
+                    try { call = udp.Receive(ref from); }
+                    catch (Exception) { return; }
                     if (call.Length < 56 || Word(call, 40) != 395183) continue;
                     var reply = new byte[28];
                     Array.Copy(call, reply, 4);                       // xid

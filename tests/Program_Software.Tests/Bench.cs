@@ -11,6 +11,7 @@ namespace Program_Software.Tests
     {
         public const string SerialPort = "/dev/ttyUSB0";
         public Supply Supply { get; }
+        public Server Server => server;
         readonly Server server;
         Process socat;
 

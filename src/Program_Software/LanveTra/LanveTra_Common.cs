@@ -1208,6 +1208,7 @@ namespace LanveTra
 
                     if (myResult.AsyncWaitHandle.WaitOne(Connect_Timeout, true))
                     {
+                        socket.EndConnect(myResult);
                         socket.ReceiveTimeout = ReceiveTimeout;
                     }
                     else

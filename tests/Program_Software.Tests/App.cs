@@ -80,13 +80,17 @@ namespace Program_Software.Tests
         public string Answer(string button = "OK", int seconds = 20)
         {
             var box = WaitForm(f => f.GetType().Name == "MessageBoxForm", seconds);
-            return Run(() =>
+            string text = Run(() =>
             {
-                var text = (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
                 box.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == button).PerformClick();
-                return text;
+                return (string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box);
             });
+            WaitClosed(box);
+            return text;
         }
+
+        /// <summary>A pressed dialog takes a moment to go: until then it must not be taken for the next one.</summary>
+        void WaitClosed(Form dialog) => WaitUntil(() => Run(() => !dialog.Visible || !Application.OpenForms.Cast<Form>().Contains(dialog)), 10, "the dialog to close");
 
         /// <summary>Waits for the file dialog, types the full path as the file name and presses Open or Save.</summary>
         public void AnswerFileDialog(string path)
@@ -98,6 +102,7 @@ namespace Program_Software.Tests
                 all.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).ElementAt(1).Text = path;
                 all.OfType<Button>().First(b => b.Text == "Open" || b.Text == "Save").PerformClick();
             });
+            WaitClosed(dialog);
         }
 
         /// <summary>A double click on a grid cell, raised by the grid as a person's double click is.</summary>

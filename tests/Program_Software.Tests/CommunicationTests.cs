@@ -7,7 +7,7 @@ namespace Program_Software.Tests
     public class CommunicationTests
     {
         /// <summary>Picks the port or address and presses Connect, as a person would.</summary>
-        public static void Connect(App app, bool gpib = false, string address = "GPIB0-1")
+        internal static void Connect(App app, bool gpib = false, string address = "GPIB0-1")
         {
             if (gpib)
             {

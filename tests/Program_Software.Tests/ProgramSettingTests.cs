@@ -47,8 +47,7 @@ namespace Program_Software.Tests
                 app.Fill(dialog, "btnSave", "txtTime", "2", "txtVolt1", "5.12345", "txtSRV1", "3", "txtCurr1", "1.5");
                 Assert.Equal("The value of SRV is out of the range.", app.Answer());
                 app.Fill(dialog, "btnSave", "txtSRV1", "1.2345");
-                App.WaitUntil(() => !app.Run(() => dialog.Visible), 5, "the dialog to close");
-                Assert.Equal("2/2/5.123/1.234/1.5/0/0/0", Dump(new[] { Programs(app)[1] }).Split(',')[1]);
+                App.WaitUntil(() => Dump(new[] { Programs(app)[1] }).Split(',')[1] == "2/2/5.123/1.234/1.5/0/0/0", 5, "the saved step");
                 Assert.Equal("5.123", app.Run(() => app.Get<DataGridView>("dgvProgram").Rows[1].Cells[2].FormattedValue.ToString()));
                 var chart = app.Get<System.Windows.Forms.DataVisualization.Charting.Chart>("programChart");
                 Assert.Equal(new double[] { 0, 0, 0.01, 2.01, 2.02 }, app.Run(() => chart.Series[0].Points.Select(p => Math.Round(p.XValue, 3)).ToArray()));

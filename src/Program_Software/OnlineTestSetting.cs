@@ -37,8 +37,4 @@ namespace Program_Software
             Curr2 = source.Curr2;
         }
     }
-
-    public class ChartPoint
-    {
-    }
 }

@@ -1,0 +1,6 @@
+namespace Program_Software
+{
+    public class ChartPoint
+    {
+    }
+}

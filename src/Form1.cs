@@ -61,7 +61,7 @@ namespace Program_Software
                     pv.Volt1 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[2].Value);
                     pv.SRV1 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[3].Value);
                     pv.Curr1 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[4].Value);
-                    var f = new EditProgram_CH1(runProduct, pv);
+                    using (var f = new EditProgram_CH1(runProduct, pv))
 
                     if (f.ShowDialog() == DialogResult.OK)
                     {
@@ -85,7 +85,7 @@ namespace Program_Software
                     pv.Volt2 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[5].Value);
                     pv.SRV2 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[6].Value);
                     pv.Curr2 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[7].Value);
-                    var f = new EditProgram_CH2(runProduct, pv);
+                    using (var f = new EditProgram_CH2(runProduct, pv))
 
                     if (f.ShowDialog() == DialogResult.OK)
                     {
@@ -437,15 +437,15 @@ namespace Program_Software
                             var v = new ProgramValue();
                             v.Order = int.Parse(strfield[0]);
                             v.OnTime = ontime;
-                            v.Volt1 = Math.Floor(volt * Math.Pow(10, runProduct.VoltPoint)) / Math.Pow(10, runProduct.VoltPoint);
-                            v.SRV1 = Math.Floor(srv * Math.Pow(10, 3)) / Math.Pow(10, 3);
-                            v.Curr1 = Math.Floor(curr * Math.Pow(10, runProduct.CurrPoint)) / Math.Pow(10, runProduct.CurrPoint);
+                            v.Volt1 = (double)Math.Floor((decimal)volt * (decimal)Math.Pow(10, runProduct.VoltPoint)) / Math.Pow(10, runProduct.VoltPoint);
+                            v.SRV1 = (double)Math.Floor((decimal)srv * (decimal)Math.Pow(10, 3)) / Math.Pow(10, 3);
+                            v.Curr1 = (double)Math.Floor((decimal)curr * (decimal)Math.Pow(10, runProduct.CurrPoint)) / Math.Pow(10, runProduct.CurrPoint);
 
                             if (runProduct.Channel == 2)
                             {
-                                v.Volt2 = Math.Floor(volt2 * Math.Pow(10, runProduct.VoltPoint)) / Math.Pow(10, runProduct.VoltPoint);
-                                v.SRV2 = Math.Floor(srv2 * Math.Pow(10, 3)) / Math.Pow(10, 3);
-                                v.Curr2 = Math.Floor(curr2 * Math.Pow(10, runProduct.CurrPoint)) / Math.Pow(10, runProduct.CurrPoint);
+                                v.Volt2 = (double)Math.Floor((decimal)volt2 * (decimal)Math.Pow(10, runProduct.VoltPoint)) / Math.Pow(10, runProduct.VoltPoint);
+                                v.SRV2 = (double)Math.Floor((decimal)srv2 * (decimal)Math.Pow(10, 3)) / Math.Pow(10, 3);
+                                v.Curr2 = (double)Math.Floor((decimal)curr2 * (decimal)Math.Pow(10, runProduct.CurrPoint)) / Math.Pow(10, runProduct.CurrPoint);
                             }
 
                             u.ValueList.Add(v);

@@ -163,12 +163,12 @@ namespace Program_Software
                 }
             }
 
-            ots.TimeValue = Math.Floor(time * 10) / 10;
+            ots.TimeValue = (double)Math.Floor((decimal)time * 10) / 10;
             ots.TimeUnit = cmbUnit.Text;
-            ots.Volt1 = Math.Floor(vset1 * Math.Pow(10, p.VoltPoint)) / Math.Pow(10, p.VoltPoint);
-            ots.Curr1 = Math.Floor(cset1 * Math.Pow(10, p.CurrPoint)) / Math.Pow(10, p.CurrPoint);
-            ots.Volt2 = Math.Floor(vset2 * Math.Pow(10, p.VoltPoint)) / Math.Pow(10, p.VoltPoint);
-            ots.Curr2 = Math.Floor(cset2 * Math.Pow(10, p.CurrPoint)) / Math.Pow(10, p.CurrPoint);
+            ots.Volt1 = (double)Math.Floor((decimal)vset1 * (decimal)Math.Pow(10, p.VoltPoint)) / Math.Pow(10, p.VoltPoint);
+            ots.Curr1 = (double)Math.Floor((decimal)cset1 * (decimal)Math.Pow(10, p.CurrPoint)) / Math.Pow(10, p.CurrPoint);
+            ots.Volt2 = (double)Math.Floor((decimal)vset2 * (decimal)Math.Pow(10, p.VoltPoint)) / Math.Pow(10, p.VoltPoint);
+            ots.Curr2 = (double)Math.Floor((decimal)cset2 * (decimal)Math.Pow(10, p.CurrPoint)) / Math.Pow(10, p.CurrPoint);
 
             DialogResult = DialogResult.OK;
             this.Close();

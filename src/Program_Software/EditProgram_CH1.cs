@@ -84,9 +84,9 @@ namespace Program_Software
             }
 
             pv.OnTime = onTime;
-            pv.Volt1 = Math.Floor(volt1 * Math.Pow(10, p.VoltPoint)) / Math.Pow(10, p.VoltPoint);
-            pv.SRV1 = Math.Floor(slewrate1 * Math.Pow(10, 3)) / Math.Pow(10, 3);
-            pv.Curr1 = Math.Floor(curr1 * Math.Pow(10, p.CurrPoint)) / Math.Pow(10, p.CurrPoint);
+            pv.Volt1 = (double)Math.Floor((decimal)volt1 * (decimal)Math.Pow(10, p.VoltPoint)) / Math.Pow(10, p.VoltPoint);
+            pv.SRV1 = (double)Math.Floor((decimal)slewrate1 * (decimal)Math.Pow(10, 3)) / Math.Pow(10, 3);
+            pv.Curr1 = (double)Math.Floor((decimal)curr1 * (decimal)Math.Pow(10, p.CurrPoint)) / Math.Pow(10, p.CurrPoint);
 
             this.DialogResult = DialogResult.OK;
             this.Close();

@@ -114,12 +114,12 @@ namespace Program_Software
             }
 
             pv.OnTime = onTime;
-            pv.Volt1 = Math.Floor(volt1 * Math.Pow(10, p.VoltPoint)) / Math.Pow(10, p.VoltPoint);
-            pv.SRV1 = Math.Floor(slewrate1 * Math.Pow(10, 3)) / Math.Pow(10, 3);
-            pv.Curr1 = Math.Floor(curr1 * Math.Pow(10, p.CurrPoint)) / Math.Pow(10, p.CurrPoint); 
-            pv.Volt2 = Math.Floor(volt2 * Math.Pow(10, p.VoltPoint)) / Math.Pow(10, p.VoltPoint); 
-            pv.SRV2 = Math.Floor(slewrate2 * Math.Pow(10, 3)) / Math.Pow(10, 3);
-            pv.Curr2 = Math.Floor(curr2 * Math.Pow(10, p.CurrPoint)) / Math.Pow(10, p.CurrPoint);
+            pv.Volt1 = (double)Math.Floor((decimal)volt1 * (decimal)Math.Pow(10, p.VoltPoint)) / Math.Pow(10, p.VoltPoint);
+            pv.SRV1 = (double)Math.Floor((decimal)slewrate1 * (decimal)Math.Pow(10, 3)) / Math.Pow(10, 3);
+            pv.Curr1 = (double)Math.Floor((decimal)curr1 * (decimal)Math.Pow(10, p.CurrPoint)) / Math.Pow(10, p.CurrPoint); 
+            pv.Volt2 = (double)Math.Floor((decimal)volt2 * (decimal)Math.Pow(10, p.VoltPoint)) / Math.Pow(10, p.VoltPoint); 
+            pv.SRV2 = (double)Math.Floor((decimal)slewrate2 * (decimal)Math.Pow(10, 3)) / Math.Pow(10, 3);
+            pv.Curr2 = (double)Math.Floor((decimal)curr2 * (decimal)Math.Pow(10, p.CurrPoint)) / Math.Pow(10, p.CurrPoint);
 
             this.DialogResult = DialogResult.OK;
             this.Close();

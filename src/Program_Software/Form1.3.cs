@@ -170,7 +170,7 @@ namespace Program_Software
                             string s2 = arrayString[1].Remove(arrayString[1].Length - 3);
                             double searchTime = 0.0;
                             ots.TimeValue = double.TryParse(s2, out searchTime) ? searchTime : 0;
-                            ots.TimeValue = Math.Floor(ots.TimeValue * 10) / 10;
+                            ots.TimeValue = (double)Math.Floor((decimal)ots.TimeValue * 10) / 10;
                         }
                         else if (arrayString[1].ToLower().Contains("min"))
                         {
@@ -178,7 +178,7 @@ namespace Program_Software
                             string s2 = arrayString[1].Remove(arrayString[1].Length - 3);
                             double searchTime = 0.0;
                             ots.TimeValue = double.TryParse(s2, out searchTime) ? searchTime : 0;
-                            ots.TimeValue = Math.Floor(ots.TimeValue * 10) / 10;
+                            ots.TimeValue = (double)Math.Floor((decimal)ots.TimeValue * 10) / 10;
                         }
                         else if (arrayString[1].ToLower().Contains("hr"))
                         {
@@ -186,7 +186,7 @@ namespace Program_Software
                             string s2 = arrayString[1].Remove(arrayString[1].Length - 2);
                             double searchTime = 0.0;
                             ots.TimeValue = double.TryParse(s2, out searchTime) ? searchTime : 0;
-                            ots.TimeValue = Math.Floor(ots.TimeValue * 10) / 10;
+                            ots.TimeValue = (double)Math.Floor((decimal)ots.TimeValue * 10) / 10;
                         }
 
                         if (ots.TimeValue > 20000 || ots.TimeValue < 0.1)
@@ -244,8 +244,8 @@ namespace Program_Software
                             }
                         }
 
-                        ots.Volt1 = Math.Floor(v1 * Math.Pow(10, runProduct.VoltPoint)) / Math.Pow(10, runProduct.VoltPoint);
-                        ots.Curr1 = Math.Floor(c1 * Math.Pow(10, runProduct.CurrPoint)) / Math.Pow(10, runProduct.CurrPoint);
+                        ots.Volt1 = (double)Math.Floor((decimal)v1 * (decimal)Math.Pow(10, runProduct.VoltPoint)) / Math.Pow(10, runProduct.VoltPoint);
+                        ots.Curr1 = (double)Math.Floor((decimal)c1 * (decimal)Math.Pow(10, runProduct.CurrPoint)) / Math.Pow(10, runProduct.CurrPoint);
 
                         if (runProduct.Channel == 2)
                         {
@@ -297,8 +297,8 @@ namespace Program_Software
                                 }
                             }
 
-                            ots.Volt2 = Math.Floor(v2 * Math.Pow(10, runProduct.VoltPoint)) / Math.Pow(10, runProduct.VoltPoint);
-                            ots.Curr2 = Math.Floor(c2 * Math.Pow(10, runProduct.CurrPoint)) / Math.Pow(10, runProduct.CurrPoint);
+                            ots.Volt2 = (double)Math.Floor((decimal)v2 * (decimal)Math.Pow(10, runProduct.VoltPoint)) / Math.Pow(10, runProduct.VoltPoint);
+                            ots.Curr2 = (double)Math.Floor((decimal)c2 * (decimal)Math.Pow(10, runProduct.CurrPoint)) / Math.Pow(10, runProduct.CurrPoint);
                         }
 
                         if(onlineTestSettingList.Count == 300)
@@ -453,12 +453,12 @@ namespace Program_Software
         {
             if (runProduct.Channel == 1)
             {
-                EditOnline_CH1 ddc1 = new EditOnline_CH1(runProduct);
+                using (EditOnline_CH1 ddc1 = new EditOnline_CH1(runProduct))
                 if (ddc1.ShowDialog() == DialogResult.OK) onlineTestSettingList.Add(ddc1.ots);
             }
             else if (runProduct.Channel == 2)
             {
-                EditOnline_CH2 ddc2 = new EditOnline_CH2(runProduct);
+                using (EditOnline_CH2 ddc2 = new EditOnline_CH2(runProduct))
                 if (ddc2.ShowDialog() == DialogResult.OK) onlineTestSettingList.Add(ddc2.ots);
             }
             
@@ -492,7 +492,7 @@ namespace Program_Software
                     ots.Volt1 = Convert.ToDouble(dgvOnlineTest.Rows[e.RowIndex].Cells[3].Value);
                     ots.Curr1 = Convert.ToDouble(dgvOnlineTest.Rows[e.RowIndex].Cells[4].Value);
 
-                    EditOnline_CH1 ddc1 = new EditOnline_CH1(runProduct, ots);
+                    using (EditOnline_CH1 ddc1 = new EditOnline_CH1(runProduct, ots))
                     if (ddc1.ShowDialog() == DialogResult.OK)
                     {
                         OnlineTestSetting eots = onlineTestSettingList.Single(t => t.Index == ots.Index);
@@ -512,7 +512,7 @@ namespace Program_Software
                     ots.Volt2 = Convert.ToDouble(dgvOnlineTest.Rows[e.RowIndex].Cells[5].Value);
                     ots.Curr2 = Convert.ToDouble(dgvOnlineTest.Rows[e.RowIndex].Cells[6].Value);
 
-                    EditOnline_CH2 ddc2 = new EditOnline_CH2(runProduct, ots);
+                    using (EditOnline_CH2 ddc2 = new EditOnline_CH2(runProduct, ots))
                     if (ddc2.ShowDialog() == DialogResult.OK)
                     {
                         OnlineTestSetting eots = onlineTestSettingList.Single(t => t.Index == ots.Index);

@@ -40,13 +40,13 @@ namespace Program_Software
                         Thread.Sleep(50);
                         ExecuteCommand(icom, cc, false, "PROG:STEP:VOLT:SR " + pv.SRV1.ToString("0." + vp).Replace(",", "."));
                         Thread.Sleep(50);
-                        ExecuteCommand(icom, cc, false, "PROG:STEP:CURR " + pv.Curr1.ToString("0." + vp).Replace(",", "."));
+                        ExecuteCommand(icom, cc, false, "PROG:STEP:CURR " + pv.Curr1.ToString("0." + ip).Replace(",", "."));
                         Thread.Sleep(50);
                         ExecuteCommand(icom, cc, false, "PROG:STEP:VOLT2 " + pv.Volt2.ToString("0." + vp).Replace(",", "."));
                         Thread.Sleep(50);
                         ExecuteCommand(icom, cc, false, "PROG:STEP:VOLT2:SR " + pv.SRV2.ToString("0." + vp).Replace(",", "."));
                         Thread.Sleep(50);
-                        ExecuteCommand(icom, cc, false, "PROG:STEP:CURR2 " + pv.Curr2.ToString("0." + vp).Replace(",", "."));
+                        ExecuteCommand(icom, cc, false, "PROG:STEP:CURR2 " + pv.Curr2.ToString("0." + ip).Replace(",", "."));
                         Thread.Sleep(50);
                         ExecuteCommand(icom, cc, false, "PROG:STEP:ONT " + pv.OnTime.ToString("0." + vp).Replace(",", "."));
                         Thread.Sleep(50);
@@ -152,6 +152,11 @@ namespace Program_Software
                                     sVolt2 = ExecuteCommand(icom, cc, true, "PROG:STEP:VOLT2?");
                                     sSRV2  = ExecuteCommand(icom, cc, true, "PROG:STEP:VOLT2:SR?");
                                     sCurr2 = ExecuteCommand(icom, cc, true, "PROG:STEP:CURR2?");
+                                } else
+                                {
+                                    sVolt2 = ExecuteCommand(icom, cc, true, "PROG:STEP:VOLT2?").Replace(".", ",");
+                                    sSRV2  = ExecuteCommand(icom, cc, true, "PROG:STEP:VOLT2:SR?").Replace(".", ",");
+                                    sCurr2 = ExecuteCommand(icom, cc, true, "PROG:STEP:CURR2?").Replace(".", ",");
                                 }
 
                                 double db;

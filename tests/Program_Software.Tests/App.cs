@@ -14,10 +14,12 @@ namespace Program_Software.Tests
     public sealed class App : IDisposable
     {
         static Control pump;
+        System.Globalization.CultureInfo before;
 
         public Form1 Form { get; private set; }
 
-        public App()
+        /// <param name="culture">The system's culture, as Form1_Load finds it (null: as it is).</param>
+        public App(string culture = null)
         {
             if (pump == null)
             {
@@ -33,7 +35,13 @@ namespace Program_Software.Tests
                 t.Start();
                 ready.Wait();
             }
-            Run(() => { Form = new Form1(); Form.Show(); });
+            Run(() =>
+            {
+                before = Thread.CurrentThread.CurrentCulture;
+                if (culture != null) Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(culture);
+                Form = new Form1();
+                Form.Show();
+            });
         }
 
         public void Run(Action action) => pump.Invoke(action);
@@ -141,6 +149,8 @@ namespace Program_Software.Tests
                 foreach (var f in Application.OpenForms.Cast<Form>().Where(f => f != Form).ToList()) f.Close();
                 Form.Close();
                 Form.Dispose();
+                Thread.CurrentThread.CurrentCulture = before;
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = before;
             });
         }
     }

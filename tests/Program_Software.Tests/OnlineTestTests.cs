@@ -54,6 +54,7 @@ namespace Program_Software.Tests
                 Assert.Equal("The value of current is out of the range.", app.Answer());
                 app.Fill(dialog, "btnSave", "txtCurr1", "4.56789");
                 App.WaitUntil(() => Steps(app).Count == 1, 5, "the new step");
+                App.WaitUntil(() => dialog.IsDisposed, 5, "the dialog to be disposed");
                 Assert.Equal("1.5sec", Steps(app)[0].TimeIntegrate);
                 Assert.Equal(4.567, Steps(app)[0].Curr1);
 
@@ -68,6 +69,7 @@ namespace Program_Software.Tests
                 app.Run(() => ((ComboBox)dialog.Controls.Find("cmbUnit", true)[0]).Text = "min");
                 app.Fill(dialog, "btnSave", "txtVolt1", "9");
                 App.WaitUntil(() => Steps(app)[0].Volt1 == 9, 5, "the edited step");
+                App.WaitUntil(() => dialog.IsDisposed, 5, "the dialog to be disposed");
                 Assert.Equal(90, Steps(app)[0].RunSeconde);
 
                 app.PostCellEvent("dgvOnlineTest", "OnCellClick", 0, 0);
@@ -94,6 +96,7 @@ namespace Program_Software.Tests
                 Assert.Equal("The value of CH2 voltage is out of the range.", app.Answer());
                 app.Fill(dialog, "btnSave", "txtVolt2", "2.5");
                 App.WaitUntil(() => Steps(app).Count == 1, 5, "the new step");
+                App.WaitUntil(() => dialog.IsDisposed, 5, "the dialog to be disposed");
                 Assert.Equal(2.5, Steps(app)[0].Volt2);
             }
         }

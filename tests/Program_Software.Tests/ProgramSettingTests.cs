@@ -39,19 +39,20 @@ namespace Program_Software.Tests
                 app.SetText("txtRepeat", "9000");
                 Assert.Equal(5000, Programs(app)[1].Repeat);
 
-                // the one-channel dialog: a value past the model's limit is refused, a good one is floored to its decimals
+                // the one-channel dialog: a value past the model's limit is refused, a good one is cut to its decimals or kept as typed
                 app.PostDoubleClick("dgvProgram", 2, 1);
                 var dialog = app.WaitForm(f => f is EditProgram_CH1);
                 app.Fill(dialog, "btnSave", "txtVolt1", "25");
                 Assert.Equal("The value of voltage is out of the range.", app.Answer());
-                app.Fill(dialog, "btnSave", "txtTime", "2", "txtVolt1", "5.12345", "txtSRV1", "3", "txtCurr1", "1.5");
+                app.Fill(dialog, "btnSave", "txtTime", "2", "txtVolt1", "12.3456", "txtSRV1", "3", "txtCurr1", "2.01");
                 Assert.Equal("The value of SRV is out of the range.", app.Answer());
                 app.Fill(dialog, "btnSave", "txtSRV1", "1.2345");
-                App.WaitUntil(() => Dump(new[] { Programs(app)[1] }).Split(',')[1] == "2/2/5.123/1.234/1.5/0/0/0", 5, "the saved step");
-                Assert.Equal("5.123", app.Run(() => app.Get<DataGridView>("dgvProgram").Rows[1].Cells[2].FormattedValue.ToString()));
+                App.WaitUntil(() => Dump(new[] { Programs(app)[1] }).Split(',')[1] == "2/2/12.345/1.234/2.01/0/0/0", 5, "the saved step");
+                App.WaitUntil(() => dialog.IsDisposed, 5, "the dialog to be disposed");
+                Assert.Equal("12.345", app.Run(() => app.Get<DataGridView>("dgvProgram").Rows[1].Cells[2].FormattedValue.ToString()));
                 var chart = app.Get<System.Windows.Forms.DataVisualization.Charting.Chart>("programChart");
                 Assert.Equal(new double[] { 0, 0, 0.01, 2.01, 2.02 }, app.Run(() => chart.Series[0].Points.Select(p => Math.Round(p.XValue, 3)).ToArray()));
-                Assert.Equal(5.123, app.Run(() => chart.ChartAreas[0].AxisY.Maximum));
+                Assert.Equal(12.345, app.Run(() => chart.ChartAreas[0].AxisY.Maximum));
 
                 // fewer steps only after Yes; New clears all after its confirmation
                 app.Post(() => app.Get<ComboBox>("cmbStep").Text = "1");
@@ -81,6 +82,7 @@ namespace Program_Software.Tests
                 Assert.Equal("The value of CH2 current is out of the range.", app.Answer());
                 app.Fill(dialog, "btnSave", "txtCurr2", "4.5");
                 App.WaitUntil(() => Programs(app)[0].ValueList[0].Volt2 == 12, 5, "the CH2 values");
+                App.WaitUntil(() => dialog.IsDisposed, 5, "the dialog to be disposed");
                 Assert.Equal(4.5, Programs(app)[0].ValueList[0].Curr2);
                 Assert.Equal(12, app.Run(() => app.Get<System.Windows.Forms.DataVisualization.Charting.Chart>("programChart").Series[1].Points[1].YValues[0]));
             }
@@ -132,12 +134,12 @@ namespace Program_Software.Tests
         }
 
         [Theory]
-        [InlineData("9171")]
-        [InlineData("9173")]
-        public void SendToTheSupplyThenReadBackGivesTheSamePrograms(string model)
+        [InlineData("9172", null)]
+        [InlineData("9173", "de-DE")]
+        public void SendToTheSupplyThenReadBackGivesTheSamePrograms(string model, string culture)
         {
             using (var bench = new Bench(model, serial: false))
-            using (var app = new App())
+            using (var app = new App(culture))
             {
                 CommunicationTests.Connect(app, gpib: true);
                 SetSteps(app, 2, 2);
@@ -146,7 +148,7 @@ namespace Program_Software.Tests
                 app.Run(() =>
                 {
                     var steps = Programs(app)[1].ValueList;
-                    steps[0].Volt1 = 1.5; steps[0].Curr1 = 0.25; steps[0].OnTime = 0.5; steps[0].SRV1 = 1;
+                    steps[0].Volt1 = 1.5; steps[0].Curr1 = model == "9172" ? 1.2345 : 0.25; steps[0].OnTime = 0.5; steps[0].SRV1 = 1;
                     steps[1].Volt1 = 3; steps[1].OnTime = 1.25;
                     if (model == "9173") { steps[0].Volt2 = 2; steps[0].Curr2 = 0.5; steps[1].Volt2 = 4; steps[1].SRV2 = 2; steps[1].Curr2 = 0.75; }
                 });

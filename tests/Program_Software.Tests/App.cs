@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
@@ -14,7 +15,7 @@ namespace Program_Software.Tests
     public sealed class App : IDisposable
     {
         static Control pump;
-        System.Globalization.CultureInfo before;
+        CultureInfo before;
 
         public Form1 Form { get; private set; }
 
@@ -38,7 +39,7 @@ namespace Program_Software.Tests
             Run(() =>
             {
                 before = Thread.CurrentThread.CurrentCulture;
-                if (culture != null) Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(culture);
+                if (culture != null) Thread.CurrentThread.CurrentCulture = new CultureInfo(culture);
                 Form = new Form1();
                 Form.Show();
             });
@@ -150,7 +151,7 @@ namespace Program_Software.Tests
                 Form.Close();
                 Form.Dispose();
                 Thread.CurrentThread.CurrentCulture = before;
-                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = before;
+                CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = before;
             });
         }
     }

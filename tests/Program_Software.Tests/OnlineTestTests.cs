@@ -84,7 +84,7 @@ namespace Program_Software.Tests
         }
 
         [Fact]
-        public void ATwoChannelStepIsAddedThroughTheCh2Dialog()
+        public void ATwoChannelStepIsAddedAndEditedThroughTheCh2Dialog()
         {
             using (new Bench("9173", serial: false))
             using (var app = new App())
@@ -98,6 +98,13 @@ namespace Program_Software.Tests
                 App.WaitUntil(() => Steps(app).Count == 1, 5, "the new step");
                 App.WaitUntil(() => dialog.IsDisposed, 5, "the dialog to be disposed");
                 Assert.Equal(2.5, Steps(app)[0].Volt2);
+
+                app.PostDoubleClick("dgvOnlineTest", 3, 0);
+                dialog = app.WaitForm(f => f is EditOnline_CH2);
+                Assert.Equal("2.500", app.Run(() => dialog.Controls.Find("txtVolt2", true)[0].Text));
+                app.Fill(dialog, "btnSave", "txtCurr2", "1.5");
+                App.WaitUntil(() => Steps(app)[0].Curr2 == 1.5, 5, "the edited step");
+                App.WaitUntil(() => dialog.IsDisposed, 5, "the dialog to be disposed");
             }
         }
 

@@ -17,7 +17,7 @@ namespace BK_Product_Info.DC_Power_Supply_Info
 
             Max_OVP = 1100; Min_OVP = 5;
             Max_OCP = 24; Min_OCP = 0.05;
-            Max_OPP = 100; Min_OPP = 5200;
+            Max_OPP = 5200; Min_OPP = 100;
 
             Max_Volt_SlewRate = 33.33; Min_Volt_SlewRate = 0.333;
             Max_Curr_SlewRate = 1000; Min_Curr_SlewRate = 7.5;
@@ -49,7 +49,7 @@ namespace BK_Product_Info.DC_Power_Supply_Info
 
             Max_OVP = 550; Min_OVP = 5;
             Max_OCP = 48; Min_OCP = 0.1;
-            Max_OPP = 100; Min_OPP = 5200;
+            Max_OPP = 5200; Min_OPP = 100;
 
             Max_Volt_SlewRate = 16.67; Min_Volt_SlewRate = 0.167;
             Max_Curr_SlewRate = 1000; Min_Curr_SlewRate = 15;
@@ -81,7 +81,7 @@ namespace BK_Product_Info.DC_Power_Supply_Info
 
             Max_OVP = 275; Min_OVP = 5;
             Max_OCP = 96; Min_OCP = 0.1;
-            Max_OPP = 100; Min_OPP = 5200;
+            Max_OPP = 5200; Min_OPP = 100;
 
             Max_Volt_SlewRate = 8.33; Min_Volt_SlewRate = 0.083;
             Max_Curr_SlewRate = 1000; Min_Curr_SlewRate = 30;

@@ -117,7 +117,7 @@ namespace BK_Product_Info.DC_Power_Supply_Info
             /// <summary>
             /// Current conversion rate setting
             /// </summary>
-            public override string Set_Curr_Slew_Rate { get { return "CURRent:SLOPe"; } }
+            public override string Set_Curr_Slew_Rate { get { return "CURRent:SLOPe "; } }
             /// <summary>
             /// Current conversion rate query 
             /// Set_Curr_Slew_Rate
@@ -184,7 +184,7 @@ namespace BK_Product_Info.DC_Power_Supply_Info
             /// <summary>
             /// Set OCP function state 
             /// </summary>
-            public override string Set_OCP_Enable { get { return "CURRent:PROTection:STATe"; } }
+            public override string Set_OCP_Enable { get { return "CURRent:PROTection:STATe "; } }
             /// <summary>
             /// Query OCP function 
             /// Set_OCP_Enable

@@ -41,13 +41,18 @@ namespace BK_Product_Info.DC_Power_Supply_Info
             List<string> names_Syst, sCPIs_Syst;
             Globel_Variable_SCPI.Get_Obj_All_Properties(SCPI_System, out names_Syst, out sCPIs_Syst);
 
+            List<string> names_Common, sCPIs_Common;
+            Globel_Variable_SCPI.Get_Obj_All_Properties(SCPI_Common, out names_Common, out sCPIs_Common);
+
             names.AddRange(names_dcs);
             names.AddRange(names_commun);
             names.AddRange(names_Syst);
+            names.AddRange(names_Common);
 
             sCPIs.AddRange(sCPIs_dcs);
             sCPIs.AddRange(sCPIs_commun);
             sCPIs.AddRange(sCPIs_Syst);
+            sCPIs.AddRange(sCPIs_Common);
         }
 
         public class SCPI_DCS_MR : SCPI_DCS

@@ -209,6 +209,10 @@ namespace LanveTra
             // Get the size of packet in bytes.
             int iPcktSize = Marshal.SizeOf(sRpcReplyPacket);
 
+            // A reply shorter than the packet is not from an LXI device: its port stays zero.
+            if (byRawRespData.Length < iPcktSize)
+                return sRpcReplyPacket;
+
             // Allocate global memory of packet size.
             IntPtr ptrRawPckt = Marshal.AllocHGlobal(iPcktSize);
 
@@ -226,6 +230,7 @@ namespace LanveTra
 
         static IPEndPoint[] SendDiscoveryPcktGetResp(byte[] byRawData)
         {
+            UdpClient sUdpclient = null;
             try
             {
                 // Initialize the UDP broadcast endpoint.
@@ -234,7 +239,7 @@ namespace LanveTra
 
                 // Initialize the UDP client.
 
-                UdpClient sUdpclient = new UdpClient(RPC_CLNT_PORT);
+                sUdpclient = new UdpClient(RPC_CLNT_PORT);
                 sUdpclient.EnableBroadcast = true;
                 sUdpclient.Client.Blocking = true;
                 sUdpclient.Client.EnableBroadcast = true;
@@ -292,6 +297,8 @@ namespace LanveTra
             catch (Exception es)
             {
                 Console.Write(es.StackTrace);
+                if (sUdpclient != null)
+                    sUdpclient.Close();
                 return null;
             }
         }

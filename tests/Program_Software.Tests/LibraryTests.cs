@@ -2,6 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using BK_Product_Info.DC_Power_Supply_Info;
 using BKHandler;
 using LanveTra;
@@ -16,9 +18,11 @@ namespace Program_Software.Tests
         [Fact]
         public void BKEthernetAndBKEthernet2ReadTheIdnAnswerOverTcp()
         {
+            // a failed connect leaves the client ready to connect again
+            var raw = new BKEthernet("127.0.0.1:5001");
+            Assert.StartsWith("Failure: ", Assert.Throws<Exception>(() => raw.Open()).Message);
             using (new Bench("9171", serial: false))
             {
-                var raw = new BKEthernet("127.0.0.1:5001");
                 raw.Open();
                 raw.WriteString(StringUtil.AddEndSign("*IDN?"));
                 Assert.Equal(Idn, raw.ReadString());
@@ -29,7 +33,49 @@ namespace Program_Software.Tests
                 lines.WriteString("*IDN?");
                 Assert.Equal(Idn, lines.ReadString());
                 Assert.False(lines.ErrorHandler1.IsError);
+                // clearing an empty buffer gives the socket back its read timeout
+                lines.Clear_Buffer();
+                Assert.Equal(2000, lines.myTcpClient.socket.ReceiveTimeout);
                 lines.Close();
+            }
+        }
+
+        [Fact]
+        public void BKEthernet2ReportsAPeerThatClosesBeforeTheTerminator()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var lines = new BKEthernet2("127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            lines.Open();
+            using (var peer = listener.AcceptTcpClient())
+                peer.GetStream().Write(new byte[] { (byte)'1' }, 0, 1);
+            listener.Stop();
+            string answer = "";
+            var read = new Thread(() => answer = lines.ReadString());
+            read.Start();
+            bool ended = read.Join(5000);
+            if (!ended) lines.myTcpClient.socket.Close();
+            Assert.True(ended, "the read ended");
+            Assert.Null(answer);
+            Assert.Equal("Socket has no data.", lines.ErrorHandler1.ErrorMessage);
+        }
+
+        [Fact]
+        public void BKSerialPortReadsTheIdnAnswerAndOpensAgainAfterClose()
+        {
+            using (var bench = new Bench("9171"))
+            {
+                var port = new BKSerialPort(Bench.SerialPort, 57600);
+                for (int i = 0; i < 2; i++)
+                {
+                    port.Open();
+                    port.WriteString(StringUtil.AddEndSign("*IDN?"));
+                    Assert.Equal(Idn, port.ReadString());
+                    port.Close();
+                    Assert.False(port.IsOpen);
+                    Thread.Sleep(500);
+                    bench.Bridge();
+                }
             }
         }
 
@@ -95,9 +141,17 @@ namespace Program_Software.Tests
             using (var bench = new Bench("9171", serial: false))
             {
                 bench.Server.AnswerPortmap();
-                BKLXI.DiscoveryAddress = IPAddress.Loopback;
                 try
                 {
+                    // a discovery that cannot send closes its client: its port is free even to a bind that does not share it
+                    BKLXI.DiscoveryAddress = IPAddress.IPv6Loopback;
+                    Assert.Null(BKLXI.GetLXIs());
+                    using (var probe = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp))
+                    {
+                        probe.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, false);
+                        probe.Bind(new IPEndPoint(IPAddress.Any, 9757));
+                    }
+                    BKLXI.DiscoveryAddress = IPAddress.Loopback;
                     var found = BKLXI.GetLXIs();
                     Assert.Equal(new[] { new IPEndPoint(IPAddress.Loopback, 5001) }, found);
                 }
@@ -169,6 +223,9 @@ namespace Program_Software.Tests
             Assert.Equal(scpi, scpis[names.IndexOf(name)]);
             Assert.True(names.IndexOf(fromLaterTable) > names.IndexOf(name));
             Assert.Equal(names.Count, names.Distinct().Count());
+            // a setter ends in the space before its value, and no header has an empty level
+            Assert.All(scpis.Where((s, i) => names[i].StartsWith("Set ")), s => Assert.EndsWith(" ", s));
+            Assert.DoesNotContain(scpis, s => s.Contains("::"));
         }
     }
 }

@@ -65,6 +65,9 @@ namespace LanveTra
             }
             catch (Exception ex)
             {
+                if (this.myTcpClient != null)
+                    this.myTcpClient.Close();
+                this.myTcpClient = null;
                 throw new Exception("Failure: " + ex.Message);
             }
         }
@@ -96,7 +99,7 @@ namespace LanveTra
                 if (myTcpClient.Available > 0)
                 {
                     byte[] temp = new byte[myTcpClient.Available];
-                    myNetworkStream.Read(temp, 0, myTcpClient.Available);
+                    myNetworkStream.Read(temp, 0, temp.Length);
                 }
 
                 this.myNetworkStream.Write(data, offset, length);
@@ -161,7 +164,7 @@ namespace LanveTra
              
                     data = new byte[myTcpClient.Available];
 
-                    myNetworkStream.Read(data, 0, myTcpClient.Available);
+                    myNetworkStream.Read(data, 0, data.Length);
                 }
   
                 return data;
@@ -449,7 +452,7 @@ namespace LanveTra
             Err = VCI_SDK.VCI_SendCANMsg_NoStruct(CANBUS_PC_ID, (byte)mode, (byte)rtr, (byte)data.Count, id, data.ToArray());
 
             if (Err != 0)
-                RetErrMsg(Err);
+                throw new Exception(RetErrMsg(Err));
         }
 
         private string Parser(int cmd, byte[] data)
@@ -734,7 +737,7 @@ namespace LanveTra
                 {
                     sp.Close();
                     sp.Dispose();
-                    sp = null;
+                    sp = new SerialPort(sp.PortName, sp.BaudRate, sp.Parity, sp.DataBits, sp.StopBits);
                 }
             }
             catch (Exception ex)
@@ -1080,6 +1083,7 @@ namespace LanveTra
 
             if (visa32.viOpen(videfaultRM, this.visaName, 0, 0, out vi) != 0)
             {
+                visa32.viClose(videfaultRM);
                 throw new Exception("VISA Error: Open fail.");
             }
 
@@ -1213,6 +1217,7 @@ namespace LanveTra
                     }
                     else
                     {
+                        socket.Close();
                         socket = null;
                         errorHandlerIn.SetErrorData(true, 0, string.Format("Socket connect timeout!"));
                     }
@@ -1225,6 +1230,8 @@ namespace LanveTra
                 }
                 catch (SocketException ex)
                 {
+                    if (socket != null)
+                        socket.Close();
                     socket = null;
                     errorHandlerIn.SetErrorData(true, 0, ex.SocketErrorCode.ToString() + "," + ex.Message);
                 }
@@ -1319,7 +1326,11 @@ namespace LanveTra
                     {
                         try
                         {
-                            socket.Receive(byteData);
+                            if (socket.Receive(byteData) == 0)
+                            {
+                                byteData = new Byte[0];
+                                break;
+                            }
                         }
                         catch (Exception ex)
                         {
@@ -1365,7 +1376,8 @@ namespace LanveTra
             }
             catch 
             {
-                
+                if (socket != null)
+                    socket.ReceiveTimeout = ReceiveTimeout;
             }
         }
     }

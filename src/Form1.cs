@@ -120,7 +120,10 @@ namespace Program_Software
                 (sender as TextBox).Text = "0";
 
             if (i < 0)
+            {
+                i = 0;
                 (sender as TextBox).Text = "0";
+            }
 
             if ((sender as TextBox).Name == "txtRepeat")
             {
@@ -224,8 +227,8 @@ namespace Program_Software
                 }
 
                 programSettingList.Clear();
-                Stream st = dialog.OpenFile();
-                StreamReader sr = new StreamReader(st);
+                using Stream st = dialog.OpenFile();
+                using StreamReader sr = new StreamReader(st);
                 string str = string.Empty;
                 string[] strfield = null;
                 ProgramSetting u = new ProgramSetting();
@@ -256,6 +259,7 @@ namespace Program_Software
                             {
                                 ex.ToString();
                                 MessageBox.Show("This program script format is not correctly.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                                InitializeProgramSetting();
                                 return;
                             }
                         }
@@ -466,6 +470,11 @@ namespace Program_Software
                         this.cmbProgram_SelectedIndexChanged(null, null);
                     else
                         cmbProgram.Text = "1";
+                }
+                else
+                {
+                    MessageBox.Show("This program script format is not correctly.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    InitializeProgramSetting();
                 }
             }
         }

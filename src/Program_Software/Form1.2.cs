@@ -303,6 +303,7 @@ namespace Program_Software
 
                                         //ErrorMsg模式 預覽模式要RESET
                                         ExecuteCommand(icom,cc, false, "OUT1 0");//OFF
+                                        ExecuteCommand(icom,cc, false, "SYS:AVE " + avgTime);
 
                                         //Recovery btn
                                         btnOnlineNew.Invoke(new MethodInvoker(delegate
@@ -359,6 +360,7 @@ namespace Program_Software
 
                                         //ErrorMsg模式 預覽模式要RESET
                                          ExecuteCommand(icom,cc, false, "OUT1 0");//OFF
+                                        ExecuteCommand(icom,cc, false, "SYS:AVE " + avgTime);
 
                                         //Recovery btn
                                         btnOnlineNew.Invoke(new MethodInvoker(delegate
@@ -661,7 +663,8 @@ namespace Program_Software
                                         RecordErrorLog(ex.ToString());
                                         MessageBox.Show($"Get CH1 Value Error!!! {volt1},{curr1}");
                                         //ErrorMsg模式 預覽模式要RESET
-                                        ExecuteCommand(icom,cc, false, "OUT1 0");//OFF
+                                        ExecuteCommand(icom,cc, false, "OUT:ALL 0");//OFF
+                                        ExecuteCommand(icom,cc, false, "SYS:AVE " + avgTime);
 
                                         //Recovery btn
                                         btnOnlineNew.Invoke(new MethodInvoker(delegate
@@ -720,7 +723,8 @@ namespace Program_Software
                                         RecordErrorLog(ex.ToString());
                                         MessageBox.Show($"Get CH2 Value Error!!! {volt2},{curr2}");
                                         //ErrorMsg模式 預覽模式要RESET
-                                         ExecuteCommand(icom,cc, false, "OUT2 0");//OFF
+                                         ExecuteCommand(icom,cc, false, "OUT:ALL 0");//OFF
+                                        ExecuteCommand(icom,cc, false, "SYS:AVE " + avgTime);
 
                                         //Recovery btn
                                         btnOnlineNew.Invoke(new MethodInvoker(delegate

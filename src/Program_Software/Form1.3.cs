@@ -44,7 +44,7 @@ namespace Program_Software
             }
             else
             {
-                reportData.Add(string.Format(@"({0});[{1}];CH1;=;{2};V;{3};A", now.ToString("HH:mm:ss.fff"), time, volt1, curr1));
+                reportData.Add(string.Format(@"({0});[{1}];CH1;=;{2};V;{3};A;{4};W", now.ToString("HH:mm:ss.fff"), time, volt1, curr1, (volt1 * curr1)));
                 sw.WriteLine(string.Format(@"({0});[{1}];CH1;=;{2};V;{3};A", now.ToString("HH:mm:ss.fff"), time, volt1, curr1));
             }
             

@@ -133,7 +133,7 @@ namespace Program_Software
                             {
                                 MessageBox.Show(string.Format("Read Format Error: Program:{0}; time:{1}; volt:{2}; slew_Volt{3}; curr:{4}",
                                     sCmd, db_Time, db_Volt, db_SRV, db_Curr));
-                                return;
+                                throw new FormatException();
                             }
                             ps.ValueList.Add(new ProgramValue() { Order = i, OnTime = db_Time, Volt1 = db_Volt, SRV1 = db_SRV, Curr1 = db_Curr });
                         }
@@ -168,7 +168,7 @@ namespace Program_Software
                                 {
                                     MessageBox.Show(string.Format("Read CH2 Format Error: Program:{0}; time:{1}; volt:{2}; slew_Volt{3}; curr:{4}",
                                         sCmd, db, db_Volt2, db_SRV2, db_Curr2));
-                                    return;
+                                    throw new FormatException();
                                 }
                                 ps.ValueList[i - 1].Volt2 = db_Volt2; ps.ValueList[i - 1].SRV2 = db_SRV2; ps.ValueList[i - 1].Curr2 = db_Curr2;
                             }
@@ -194,6 +194,7 @@ namespace Program_Software
                 programChart.Invoke(
                     new MethodInvoker(() =>
                     {
+                        InitializeProgramSetting();
                         cmbProgram_SelectedIndexChanged(null, null);
                         btnSendDut.Enabled = true;
                         btnProgramRun.Enabled = true;

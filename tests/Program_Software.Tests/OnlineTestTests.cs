@@ -226,7 +226,7 @@ namespace Program_Software.Tests
         }
 
         [Fact]
-        public void ATwoChannelRunSetsAndReadsBothOutputs()
+        public void ATwoChannelRunSetsAndReadsBothOutputsAndAFailedReadTurnsBothOff()
         {
             using (var bench = new Bench("9173", serial: false))
             using (var app = new App())
@@ -238,6 +238,17 @@ namespace Program_Software.Tests
                 Assert.Equal(1.0, app.Run(() => app.Get<Chart>("chartVoltCH2").Series[0].Points.Last().YValues[0]));
                 Assert.False(bench.Supply.Output[0] || bench.Supply.Output[1]);
                 Assert.Equal("OFF", app.Text("txtVoltCH2"));
+
+                // a reading of either channel that fails ends the run with both outputs off
+                var faulty = Faulty.Install(app, "", failWrite: true);
+                foreach (string channel in new[] { "1", "2" })
+                {
+                    faulty.Command = $"VOUT{channel}?;IOUT{channel}?";
+                    app.Click("btnOnlineTest");
+                    Assert.StartsWith($"Get CH{channel} Value Error!!!", app.Answer());
+                    App.WaitUntil(() => app.Run(() => app.Get<Button>("btnOnlineTest").Enabled), 10, "the buttons back");
+                    Assert.False(bench.Supply.Output[0] || bench.Supply.Output[1]);
+                }
             }
         }
 

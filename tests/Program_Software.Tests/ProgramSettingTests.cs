@@ -130,6 +130,16 @@ namespace Program_Software.Tests
                 app.AnswerFileDialog(Path.Combine(dir, "bad_US.csv"));
                 Assert.Equal("The value of voltage is out of the range at row 4.", app.Answer());
                 App.WaitUntil(() => Programs(app).Count == 10 && Programs(app).All(p => p.ValueList.Count == 0), 5, "the programs reset");
+
+                // a program header that is not a number, or fewer than ten programs, is refused the same way
+                foreach (var script in new[] { new[] { "PROG,one,TOTA,0,REP,0,NEXT,0" }, lines.Take(5).ToArray() })
+                {
+                    File.WriteAllLines(Path.Combine(dir, "part_US.csv"), script);
+                    app.PostClick("btnLoad");
+                    app.AnswerFileDialog(Path.Combine(dir, "part_US.csv"));
+                    Assert.Equal("This program script format is not correctly.", app.Answer());
+                    App.WaitUntil(() => Programs(app).Count == 10 && Programs(app).All(p => p.ValueList.Count == 0), 5, "the programs reset");
+                }
             }
         }
 
@@ -164,6 +174,16 @@ namespace Program_Software.Tests
                 App.WaitUntil(() => app.Text("txtProgProcessLog").Contains("Read program data from machine...ok"), 30, "the read");
                 Assert.Equal(sent, Dump(Programs(app)));
                 Assert.True(app.Run(() => app.Get<Button>("btnSendDut").Enabled && app.Get<Button>("btnProgramRun").Enabled));
+
+                // an answer that is not a number fails the read: the programs start anew and the buttons come back
+                Faulty.Install(app, model == "9172" ? "PROG:STEP:ONT?" : "PROG:STEP:VOLT2?", failWrite: false);
+                app.PostClick("btnReadDut");
+                app.Answer("Yes");
+                Assert.StartsWith(model == "9172" ? "Read Format Error: " : "Read CH2 Format Error: ", app.Answer());
+                Assert.Equal("Read failure, please try again.", app.Answer());
+                App.WaitUntil(() => app.Run(() => app.Get<Button>("btnSendDut").Enabled && app.Get<Button>("btnProgramRun").Enabled), 10, "the buttons back");
+                Assert.Equal(10, Programs(app).Count);
+                Assert.Equal(0, Programs(app).Sum(p => p.ValueList.Count));
             }
         }
 

@@ -275,7 +275,7 @@ namespace Program_Software
 
         private void UpdateComportHander(string[] source)
         {
-            if (this.cmbPort.Items.Count != source.Length)
+            if (!this.cmbPort.Items.Cast<string>().SequenceEqual(source))
             {
                 string lastport = this.cmbPort.Text;
                 this.cmbPort.Items.Clear();

@@ -91,7 +91,15 @@ namespace Program_Software
                     return;
                 }
 
-                string respond = ExecuteCommand(icom, cc, true, "*IDN?");
+                string respond;
+                try
+                {
+                    respond = ExecuteCommand(icom, cc, true, "*IDN?");
+                }
+                catch (Exception idnx)
+                {
+                    respond = idnx.Message;
+                }
                 if (respond.Contains("Fail"))
                 {
                     MessageBox.Show("Communication error.");

@@ -72,6 +72,11 @@ namespace Program_Software.Tests
                 App.WaitUntil(() => app.Field<LanveTra.ICommunication>("icom") == null, 5, "the connection closed");
                 Assert.Equal("Connect", app.Text("btnConnect"));
 
+                // no instrument answers at address 9
+                app.Post(() => Connect(app, gpib: true, address: "GPIB0-9"));
+                Assert.Equal("Communication error.", app.Answer());
+                App.WaitUntil(() => app.Field<LanveTra.ICommunication>("icom") == null, 5, "the connection closed");
+
                 app.Run(() => app.Get<RadioButton>("rbUSB").Checked = true);
                 app.SetText("cmbPort", "/dev/ttyUSB9");
                 app.PostClick("btnConnect");

@@ -127,6 +127,7 @@ namespace Program_Software.Tests
 
                 app.PostClick("btnOnlineNew");
                 app.Answer("Yes");
+                App.WaitUntil(() => Steps(app).Count == 0, 5, "New");
                 app.PostClick("btnOnlineLoad");
                 app.AnswerFileDialog(file);
                 App.WaitUntil(() => Steps(app).Count == 2, 5, "the loaded steps");

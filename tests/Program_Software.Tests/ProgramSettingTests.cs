@@ -113,6 +113,8 @@ namespace Program_Software.Tests
 
                 app.PostClick("btnNew");
                 app.Answer("Yes");
+                // New clears the programs only when its message box has returned: until then Load would ask again
+                App.WaitUntil(() => Programs(app).Sum(p => p.ValueList.Count) == 0, 5, "New to clear the programs");
                 app.PostClick("btnLoad");
                 app.AnswerFileDialog(file);
                 App.WaitUntil(() => Dump(Programs(app)) == before, 5, "the loaded programs");

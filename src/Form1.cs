@@ -1,573 +1,293 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Windows.Forms;
-using System.Windows.Forms.DataVisualization.Charting;
-using NationalInstruments.NI4882;
-using System.Threading;
-using System.IO;
-using VCI_CAN_DotNET;
+using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
-using System.Net.Sockets;
-using System.Management;
-using System.Runtime.InteropServices;
-using System.Security.Principal;
+using System.Windows.Forms;
+using System.IO;
+using System.IO.Ports;
+using LanveTra;
+using System.Timers;
+using System.Threading;
+using System.Diagnostics;
+using VCI_CAN_DotNET;
 
 namespace Program_Software
 {
     public partial class Form1 : Form
     {
-        #region "Program Event"
-        private void cmbStep_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            var ps = programSettingList.Single(t => t.Index == int.Parse(cmbProgram.Text));
+        private System.Windows.Forms.TabControl tabMain;
+        private System.Windows.Forms.TabPage tabPage1;
+        private System.Windows.Forms.TabPage tabPage2;
+        private System.Windows.Forms.TabPage tabPage3;
+        private System.Windows.Forms.GroupBox groupBox3;
+        private System.Windows.Forms.Button btnSend;
+        private System.Windows.Forms.TextBox txtCmd;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Button btnConnect;
+        private System.Windows.Forms.GroupBox gbxComMode;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.PictureBox pictureBox1;
+        private System.Windows.Forms.Label lbVersion;
+        private System.Windows.Forms.RadioButton rbUSB;
+        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.ComboBox cmbBaudrate;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.ComboBox cmbPort;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.ComboBox cmbAddress;
+        private System.Windows.Forms.RadioButton rbGPIB;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Label label9;
+        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.Button btnSaveAs;
+        private System.Windows.Forms.Button btnLoad;
+        private System.Windows.Forms.Button btnNew;
+        private System.Windows.Forms.Panel panel3;
+        private System.Windows.Forms.ComboBox cmbProgram;
+        private System.Windows.Forms.Label label10;
+        private System.Windows.Forms.TextBox txtRepeat;
+        private System.Windows.Forms.Label label12;
+        private System.Windows.Forms.ComboBox cmbStep;
+        private System.Windows.Forms.Label label11;
+        private System.Windows.Forms.Label label14;
+        private System.Windows.Forms.ComboBox cmbNext;
+        private System.Windows.Forms.Label label13;
+        private System.Windows.Forms.Label lbStepCount;
+        private System.Windows.Forms.DataGridView dgvProgram;
+        private System.Windows.Forms.DataVisualization.Charting.Chart programChart;
+        private System.Windows.Forms.Label label16;
+        private System.Windows.Forms.GroupBox groupBox4;
+        private System.Windows.Forms.GroupBox groupBox5;
+        private System.Windows.Forms.Button btnProgramStop;
+        private System.Windows.Forms.Button btnProgramRun;
+        private System.Windows.Forms.Button btnSendDut;
+        private System.Windows.Forms.Button btnReadDut;
+        private System.Windows.Forms.ComboBox cmbSelectProgram;
+        private System.Windows.Forms.PictureBox picbDevice;
+        private System.Windows.Forms.BindingSource programValueBindingSource;
+        private System.Windows.Forms.GroupBox gbxLoop;
+        private System.Windows.Forms.ComboBox cmbLoop;
+        private System.Windows.Forms.CheckBox ckbEnable;
+        private System.Windows.Forms.Button btnOnlineTest;
+        private System.Windows.Forms.Button btnOnlineSave;
+        private System.Windows.Forms.Button btnOnlineLoad;
+        private System.Windows.Forms.Button btnOnlineEdit;
+        private System.Windows.Forms.Button btnOnlineNew;
+        private System.Windows.Forms.TextBox txtMeasTime;
+        private System.Windows.Forms.Label label17;
+        private System.Windows.Forms.TextBox txtDelayTime;
+        private System.Windows.Forms.Label label15;
+        private System.Windows.Forms.Label lbRunDelayTime;
+        private System.Windows.Forms.Button btnUpMeas;
+        private System.Windows.Forms.Button btnUpDelay;
+        private System.Windows.Forms.Label label19;
+        private System.Windows.Forms.Label label18;
+        private System.Windows.Forms.Label lbRunMeasTime;
+        private System.Windows.Forms.Button btnAddStep;
+        private System.Windows.Forms.DataGridView dgvOnlineTest;
+        private System.Windows.Forms.GroupBox gbxCH2;
+        private System.Windows.Forms.GroupBox gbxCH1;
+        private System.Windows.Forms.DataVisualization.Charting.Chart chartCurrCH2;
+        private System.Windows.Forms.DataVisualization.Charting.Chart chartVoltCH2;
+        private System.Windows.Forms.TextBox txtCurrCH1;
+        private System.Windows.Forms.TextBox txtVoltCH1;
+        private System.Windows.Forms.Label label21;
+        private System.Windows.Forms.Label label20;
+        private System.Windows.Forms.DataVisualization.Charting.Chart chartCurrCH1;
+        private System.Windows.Forms.DataVisualization.Charting.Chart chartVoltCH1;
+        private System.Windows.Forms.TextBox txtCurrCH2;
+        private System.Windows.Forms.TextBox txtVoltCH2;
+        private System.Windows.Forms.Label label22;
+        private System.Windows.Forms.Label label23;
+        private System.Windows.Forms.BindingSource onlineTestSettingBindingSource;
+        private System.Windows.Forms.TextBox txtCount;
+        private System.Windows.Forms.TextBox txtLog;
+        private System.Windows.Forms.GroupBox gbxLevel;
+        private System.Windows.Forms.RadioButton rbLow;
+        private System.Windows.Forms.RadioButton rbHigh;
+        private System.Windows.Forms.Label label24;
+        private System.Windows.Forms.Label label25;
+        private System.Windows.Forms.Button btnOnlineStop;
+        private System.Windows.Forms.Label lbWarning;
+        private System.Windows.Forms.DataGridViewButtonColumn Index;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Index1;
+        private System.Windows.Forms.DataGridViewTextBoxColumn col1;
+        private System.Windows.Forms.DataGridViewTextBoxColumn col2;
+        private System.Windows.Forms.DataGridViewTextBoxColumn col3;
+        private System.Windows.Forms.DataGridViewTextBoxColumn col4;
+        private System.Windows.Forms.DataGridViewTextBoxColumn col5;
+        private System.Windows.Forms.DataGridViewTextBoxColumn timeValueDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn timeUnitDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn runSecondeDataGridViewTextBoxColumn;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Column1;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Column2;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Column3;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Column4;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Column5;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Column6;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Column7;
+        private System.Windows.Forms.DataGridViewTextBoxColumn Column8;
+        private System.Windows.Forms.TextBox txtCmdLog;
+        private System.Windows.Forms.TextBox txtProgProcessLog;
+        private System.Windows.Forms.Label lab_Infinity;
+        private System.Windows.Forms.Button btn_RealtimeFloder;
+        private System.ComponentModel.IContainer components = null;
 
-            if (int.Parse(cmbStep.Text) < ps.ValueList.Count)
+        private int Logo_Select = 1;
+        private string Software_Version = "Version 1.6.5";
+        private List<Product> productList = new List<Product>()
+        { new Product(){ Name="DR 1001",Model="DR1001",SpecVolt1=10,SpecVolt2=20,SpecCurr1=10,SpecCurr2=5,Channel=1,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.2,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="DR 1002",Model="DR1002",SpecVolt1=35,SpecVolt2=70,SpecCurr1=3,SpecCurr2=1.5,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.06,VoltPoint=3,CurrPoint=4},
+          new Product(){ Name="DR 1201",Model="DR1201",SpecVolt1=10,SpecVolt2=20,SpecCurr1=10,SpecCurr2=5,Channel=2,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.2,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="DR 1202",Model="DR1202",SpecVolt1=35,SpecVolt2=70,SpecCurr1=3,SpecCurr2=1.5,Channel=2,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.06,VoltPoint=3,CurrPoint=4}
+         ,new Product(){ Name="DR 2001",Model="DR2001",SpecVolt1=18,SpecVolt2=36,SpecCurr1=8,SpecCurr2=4,Channel=1,Slewrate=4.5,RemainderVolt2=0.72,RemainderCurr1=0.16,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="DR 2002",Model="DR2002",SpecVolt1=10,SpecVolt2=20,SpecCurr1=20,SpecCurr2=10,Channel=1,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.4,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="DR 2003",Model="DR2003",SpecVolt1=35,SpecVolt2=70,SpecCurr1=6,SpecCurr2=3,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.12,VoltPoint=3,CurrPoint=4},
+          new Product(){ Name="DR 2004",Model="DR2004",SpecVolt1=100,SpecVolt2=200,SpecCurr1=2,SpecCurr2=1,Channel=1,Slewrate=6.666,RemainderVolt2=4,RemainderCurr1=0.04,RemainderCurr2=0.02,VoltPoint=2,CurrPoint=4},
+          new Product(){ Name="DR 2005",Model="DR2005",SpecVolt1=400,SpecVolt2=600,SpecCurr1=0.5,SpecCurr2=0.35,Channel=1,Slewrate=15,RemainderVolt2=12,RemainderCurr1=0.01,RemainderCurr2=0.007,VoltPoint=2,CurrPoint=5},
+          new Product(){ Name="DR 2006",Model="DR2006",SpecVolt1=50,SpecVolt2=70,SpecCurr1=4,SpecCurr2=3,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.12,VoltPoint=3,CurrPoint=4}
+        ,new Product(){ Name="DR1001-MO",Model="DR1001",SpecVolt1=10,SpecVolt2=20,SpecCurr1=10,SpecCurr2=5,Channel=1,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.2,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="DR1002-MO",Model="DR1002",SpecVolt1=35,SpecVolt2=70,SpecCurr1=3,SpecCurr2=1.5,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.06,VoltPoint=3,CurrPoint=4},
+          new Product(){ Name="DR1201-MO",Model="DR1201",SpecVolt1=10,SpecVolt2=20,SpecCurr1=10,SpecCurr2=5,Channel=2,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.2,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="DR1202-MO",Model="DR1202",SpecVolt1=35,SpecVolt2=70,SpecCurr1=3,SpecCurr2=1.5,Channel=2,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.06,VoltPoint=3,CurrPoint=4}
+         ,new Product(){ Name="DR2001-MO",Model="DR2001",SpecVolt1=18,SpecVolt2=36,SpecCurr1=8,SpecCurr2=4,Channel=1,Slewrate=4.5,RemainderVolt2=0.72,RemainderCurr1=0.16,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="DR2002-MO",Model="DR2002",SpecVolt1=10,SpecVolt2=20,SpecCurr1=20,SpecCurr2=10,Channel=1,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.4,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="DR2003-MO",Model="DR2003",SpecVolt1=35,SpecVolt2=70,SpecCurr1=6,SpecCurr2=3,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.12,VoltPoint=3,CurrPoint=4},
+          new Product(){ Name="DR2004-MO",Model="DR2004",SpecVolt1=100,SpecVolt2=200,SpecCurr1=2,SpecCurr2=1,Channel=1,Slewrate=6.666,RemainderVolt2=4,RemainderCurr1=0.04,RemainderCurr2=0.02,VoltPoint=2,CurrPoint=4},
+          new Product(){ Name="DR2005-MO",Model="DR2005",SpecVolt1=400,SpecVolt2=600,SpecCurr1=0.5,SpecCurr2=0.35,Channel=1,Slewrate=15,RemainderVolt2=12,RemainderCurr1=0.01,RemainderCurr2=0.007,VoltPoint=2,CurrPoint=5},
+          new Product(){ Name="DR2006-MO",Model="DR2006",SpecVolt1=50,SpecVolt2=70,SpecCurr1=4,SpecCurr2=3,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.12,VoltPoint=3,CurrPoint=4}
+        ,new Product(){ Name="9171",Model="DR1001",SpecVolt1=10,SpecVolt2=20,SpecCurr1=10,SpecCurr2=5,Channel=1,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.2,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="9172",Model="DR1002",SpecVolt1=35,SpecVolt2=70,SpecCurr1=3,SpecCurr2=1.5,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.06,VoltPoint=3,CurrPoint=4},
+          new Product(){ Name="9173",Model="DR1201",SpecVolt1=10,SpecVolt2=20,SpecCurr1=10,SpecCurr2=5,Channel=2,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.2,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="9174",Model="DR1202",SpecVolt1=35,SpecVolt2=70,SpecCurr1=3,SpecCurr2=1.5,Channel=2,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.06,VoltPoint=3,CurrPoint=4}
+         ,new Product(){ Name="9181",Model="DR2001",SpecVolt1=18,SpecVolt2=36,SpecCurr1=8,SpecCurr2=4,Channel=1,Slewrate=4.5,RemainderVolt2=0.72,RemainderCurr1=0.16,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="9182",Model="DR2002",SpecVolt1=10,SpecVolt2=20,SpecCurr1=20,SpecCurr2=10,Channel=1,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.4,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="9183",Model="DR2003",SpecVolt1=35,SpecVolt2=70,SpecCurr1=6,SpecCurr2=3,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.12,VoltPoint=3,CurrPoint=4},
+          new Product(){ Name="9184",Model="DR2004",SpecVolt1=100,SpecVolt2=200,SpecCurr1=2,SpecCurr2=1,Channel=1,Slewrate=6.666,RemainderVolt2=4,RemainderCurr1=0.04,RemainderCurr2=0.02,VoltPoint=2,CurrPoint=4},
+          new Product(){ Name="9185",Model="DR2005",SpecVolt1=400,SpecVolt2=600,SpecCurr1=0.5,SpecCurr2=0.35,Channel=1,Slewrate=15,RemainderVolt2=12,RemainderCurr1=0.01,RemainderCurr2=0.007,VoltPoint=2,CurrPoint=5},
+          new Product(){ Name="9186h",Model="DR2006",SpecVolt1=50,SpecVolt2=70,SpecCurr1=4,SpecCurr2=3,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.12,VoltPoint=3,CurrPoint=4}
+        ,new Product(){ Name="9171B",Model="DR1001",SpecVolt1=10,SpecVolt2=20,SpecCurr1=10,SpecCurr2=5,Channel=1,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.2,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="9172B",Model="DR1002",SpecVolt1=35,SpecVolt2=70,SpecCurr1=3,SpecCurr2=1.5,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.06,VoltPoint=3,CurrPoint=4},
+          new Product(){ Name="9173B",Model="DR1201",SpecVolt1=10,SpecVolt2=20,SpecCurr1=10,SpecCurr2=5,Channel=2,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.2,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="9174B",Model="DR1202",SpecVolt1=35,SpecVolt2=70,SpecCurr1=3,SpecCurr2=1.5,Channel=2,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.06,VoltPoint=3,CurrPoint=4}
+         ,new Product(){ Name="9181B",Model="DR2001",SpecVolt1=18,SpecVolt2=36,SpecCurr1=8,SpecCurr2=4,Channel=1,Slewrate=4.5,RemainderVolt2=0.72,RemainderCurr1=0.16,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="9182B",Model="DR2002",SpecVolt1=10,SpecVolt2=20,SpecCurr1=20,SpecCurr2=10,Channel=1,Slewrate=2.5,RemainderVolt2=0.4,RemainderCurr1=0.4,VoltPoint=3,CurrPoint=3},
+          new Product(){ Name="9183B",Model="DR2003",SpecVolt1=35,SpecVolt2=70,SpecCurr1=6,SpecCurr2=3,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.12,VoltPoint=3,CurrPoint=4},
+          new Product(){ Name="9184B",Model="DR2004",SpecVolt1=100,SpecVolt2=200,SpecCurr1=2,SpecCurr2=1,Channel=1,Slewrate=6.666,RemainderVolt2=4,RemainderCurr1=0.04,RemainderCurr2=0.02,VoltPoint=2,CurrPoint=4},
+          new Product(){ Name="9185B",Model="DR2005",SpecVolt1=400,SpecVolt2=600,SpecCurr1=0.5,SpecCurr2=0.35,Channel=1,Slewrate=15,RemainderVolt2=12,RemainderCurr1=0.01,RemainderCurr2=0.007,VoltPoint=2,CurrPoint=5}
+        ,new Product(){ Name="IT6233",Model="DR2003",SpecVolt1=35,SpecVolt2=70,SpecCurr1=6,SpecCurr2=3,Channel=1,Slewrate=7,RemainderVolt2=1.4,RemainderCurr1=0.12,VoltPoint=3,CurrPoint=4},
+          new Product(){ Name="IT6235",Model="DR2004",SpecVolt1=100,SpecVolt2=200,SpecCurr1=2,SpecCurr2=1,Channel=1,Slewrate=6.666,RemainderVolt2=4,RemainderCurr1=0.04,RemainderCurr2=0.02,VoltPoint=2,CurrPoint=4},
+          new Product(){ Name="IT6236",Model="DR2005",SpecVolt1=400,SpecVolt2=600,SpecCurr1=0.5,SpecCurr2=0.35,Channel=1,Slewrate=15,RemainderVolt2=12,RemainderCurr1=0.01,RemainderCurr2=0.007,VoltPoint=2,CurrPoint=5}
+        ,
+        };
+        private bool isConnect = false;//for connect 
+        private bool isProgramRun = false;//for program run
+        private bool isPressProgramStop = false;
+        private bool isOnlineRun = false;//for online run
+        private bool search_timer_Initial = false;//for search port no use
+        private Product runProduct = null;
+        //Communication-----------------
+        private ICommunication icom = null;
+        private ConnectionClass cc = null;
+        //------------------------------
+        List<ChartPoint> CH1_Volt_List = new List<ChartPoint>();
+        List<ChartPoint> CH1_Curr_List = new List<ChartPoint>();
+        List<ChartPoint> CH2_Volt_List = new List<ChartPoint>();
+        List<ChartPoint> CH2_Curr_List = new List<ChartPoint>();
+        List<ProgramSetting> programSettingList = new List<ProgramSetting>();
+        List<OnlineTestSetting> onlineTestSettingList = new List<OnlineTestSetting>();
+        System.Timers.Timer search_timer = new System.Timers.Timer();
+        private int delayTime = 400;
+        private int measTime = 300;
+        private bool isStopOnlineTest = true;
+        private bool isEditOnlineTest = true;
+        private int maxChartPoint = 100000;
+        private string level = "HIGH";
+        private string avgTime = string.Empty;
+        private string vp = string.Empty;
+        private string ip = string.Empty;
+
+        string _uiCulture = "US";
+        string _readIDNName = string.Empty;
+        List<double> milliSec_List = new List<double>();
+        List<DateTime> change_Datetime_List = new List<DateTime>();//加入秒計數
+        PerformanceCounter pfc = new PerformanceCounter("Memory", "% Committed Bytes in Use");
+        private readonly int First_Time_Delay = 40;
+        ///-------------------------------------
+        List<String> ReportData = new List<string>();
+        List<String> RecordRealTime = new List<string>();
+        ///-------------------------------------
+
+        public Form1()
+        {
+            InitializeComponent();
+
+            this.Load += new EventHandler(Form1_Load);
+            this.FormClosing += new FormClosingEventHandler(Form1_FormClosing);
+
+        }
+
+        void Form1_Load(object sender, EventArgs e)
+        {
+            string[] sArray = Application.ExecutablePath.Split('\\');
+            this.Text = sArray[sArray.Length - 1].Remove(sArray[sArray.Length - 1].Length - 4, 4);
+            this.lbVersion.Text = Software_Version;
+            if (this.Logo_Select == 1)
+                this.pictureBox1.Image = Properties.Resources.bk_logo;
+            else if (this.Logo_Select == 2)
+                this.pictureBox1.Image = Properties.Resources.itech_logo;
+            else if (this.Logo_Select == 3)
+                this.pictureBox1.Image = Properties.Resources.motech_logo;
+            this.search_timer.Elapsed += new ElapsedEventHandler(search_timer_Elapsed);
+            this.search_timer.Interval = 500;
+            this.search_timer.Enabled = true;
+            //-----------------------------------------------------------
+            if (!Directory.Exists(Application.StartupPath + @"\ProgramSetting_Script")) Directory.CreateDirectory(Application.StartupPath + @"\ProgramSetting_Script");
+            if (!Directory.Exists(Application.StartupPath + @"\OnlineTest_Script")) Directory.CreateDirectory(Application.StartupPath + @"\OnlineTest_Script");
+            if (!Directory.Exists(Application.StartupPath + @"\OnlineTest_Output")) Directory.CreateDirectory(Application.StartupPath + @"\OnlineTest_Output");
+            if (!Directory.Exists(Application.StartupPath + @"\OnlineTest_RealtimeOutput")) Directory.CreateDirectory(Application.StartupPath + @"\OnlineTest_RealtimeOutput");
+            //=========================
+            //判斷系統小數點 
+            //=========================
+            double test = 1.2;
+            string test_String = test.ToString();
+            if (test_String.Contains(","))
             {
-                if (MessageBox.Show("This action will be remove existing items.","Warning",MessageBoxButtons.YesNo,MessageBoxIcon.Warning) == DialogResult.No)
-                    return;
-                ps.ValueList.RemoveRange(int.Parse(cmbStep.Text), ps.ValueList.Count - int.Parse(cmbStep.Text));
+                this._uiCulture = "EU";
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture("de-DE");
+                System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Globalization.CultureInfo.CreateSpecificCulture("de-DE");
             }
             else
             {
-                for (int i = ps.ValueList.Count + 1; i <= int.Parse(cmbStep.Text); i++)
+                this._uiCulture = "US";
+                System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
+                System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = System.Globalization.CultureInfo.CreateSpecificCulture("en-US");
+            }
+            DataInitial();
+        }
+        void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            CloseConnect();
+
+        }
+
+        private void UpdateComportHander(string[] source)
+        {
+            if (!this.cmbPort.Items.Cast<string>().SequenceEqual(source))
+            {
+                string lastport = this.cmbPort.Text;
+                this.cmbPort.Items.Clear();
+                this.cmbPort.Items.AddRange(source);
+                if (source.Length != 0)
                 {
-                    if (runProduct.Channel == 1)
-                        ps.ValueList.Add(new ProgramValue { Order = i, OnTime = 0.01, Volt1 = 0.0, Curr1 = 0.1, SRV1 = runProduct.Slewrate });
+                    if (source.Contains(lastport))
+                        this.cmbPort.Text = lastport;
                     else
-                        ps.ValueList.Add(new ProgramValue { Order = i, OnTime = 0.01, Volt1 = 0.0, Curr1 = 0.1, SRV1 = runProduct.Slewrate, Volt2 = 0.0, Curr2 = 0.1, SRV2 = runProduct.Slewrate });
-                }
-            }
-
-            UpdateProgramDataGridView(ps.ValueList);
-            UpdateProgramChart(ps);
-        }
-
-        private void cmbNext_SelectedIndexChanged(object sender, EventArgs e)
-        {
-            var ps = programSettingList.Single(t => t.Index == int.Parse(cmbProgram.Text));
-            ps.NextIndex = int.Parse(cmbNext.Text);
-        }
-
-        private void dgvProgram_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
-        {
-            if (e.ColumnIndex > 0 && e.RowIndex >= 0)
-            {
-                var pv = new ProgramValue();
-                if (runProduct.Channel == 1)
-                {
-                    pv.Order = Convert.ToInt32(dgvProgram.Rows[e.RowIndex].Cells[0].Value);
-                    pv.OnTime = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[1].Value);
-                    pv.Volt1 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[2].Value);
-                    pv.SRV1 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[3].Value);
-                    pv.Curr1 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[4].Value);
-                    using (var f = new EditProgram_CH1(runProduct, pv))
-
-                    if (f.ShowDialog() == DialogResult.OK)
-                    {
-                        var list = programSettingList.Single(t => t.Index == int.Parse(cmbProgram.Text));
-                        var step = list.ValueList.Single(t => t.Order == pv.Order);
-                        step.OnTime = f.pv.OnTime;
-                        step.Volt1 = f.pv.Volt1;
-                        step.SRV1 = f.pv.SRV1;
-                        step.Curr1 = f.pv.Curr1;
-                        UpdateProgramDataGridView(list.ValueList);
-                        UpdateProgramChart(list);
-                    }
-                }
-                else if (runProduct.Channel == 2)
-                {
-                    pv.Order = Convert.ToInt32(dgvProgram.Rows[e.RowIndex].Cells[0].Value);
-                    pv.OnTime = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[1].Value);
-                    pv.Volt1 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[2].Value);
-                    pv.SRV1 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[3].Value);
-                    pv.Curr1 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[4].Value);
-                    pv.Volt2 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[5].Value);
-                    pv.SRV2 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[6].Value);
-                    pv.Curr2 = Convert.ToDouble(dgvProgram.Rows[e.RowIndex].Cells[7].Value);
-                    using (var f = new EditProgram_CH2(runProduct, pv))
-
-                    if (f.ShowDialog() == DialogResult.OK)
-                    {
-                        var list = programSettingList.Single(t => t.Index == int.Parse(cmbProgram.Text));
-                        var step = list.ValueList.Single(t => t.Order == pv.Order);
-                        step.OnTime = f.pv.OnTime;
-                        step.Volt1 = f.pv.Volt1;
-                        step.SRV1 = f.pv.SRV1;
-                        step.Curr1 = f.pv.Curr1;
-                        step.Volt2 = f.pv.Volt2;
-                        step.SRV2 = f.pv.SRV2;
-                        step.Curr2 = f.pv.Curr2;
-                        UpdateProgramDataGridView(list.ValueList);
-                        UpdateProgramChart(list);
-                    }
+                        this.cmbPort.SelectedIndex = 0;
                 }
             }
         }
-
-        private void dgvProgram_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)
-        {
-            if (e.ColumnIndex == 2 || e.ColumnIndex == 3 || e.ColumnIndex == 5 || e.ColumnIndex == 6)
-                e.Value = Convert.ToDouble(e.Value).ToString("0." + vp + "\"");
-            else if (e.ColumnIndex == 4 || e.ColumnIndex == 7)
-                e.Value = Convert.ToDouble(e.Value).ToString("0." + ip + "\"");
-        }
-
-        private void txt_TextChanged(object sender, EventArgs e)
-        {
-            int i = 0;
-            if (!int.TryParse((sender as TextBox).Text, out i))
-                (sender as TextBox).Text = "0";
-
-            if (i < 0)
-            {
-                i = 0;
-                (sender as TextBox).Text = "0";
-            }
-
-            if ((sender as TextBox).Name == "txtRepeat")
-            {
-                if (i > 5000)
-                {
-                    i = 5000;
-                    (sender as TextBox).Text = "5000";
-                }
-                programSettingList.Single(t => t.Index == int.Parse(cmbProgram.Text)).Repeat = i;
-            }
-            else if ((sender as TextBox).Name == "txtDelayTime")
-            {
-                if (i > 3000)
-                    (sender as TextBox).Text = "3000";
-            }
-            else if ((sender as TextBox).Name == "txtMeasTime")
-            {
-                if (i > 1800000)
-                    (sender as TextBox).Text = "1800000";
-            }
-        }
-
-        private void UpdateProgramDataGridView(List<ProgramValue> list)
-        {
-            DataTable dt = ListtoDataTableConverter.ToDataTable(list);
-            dt.Columns["Order"].Unique = true;
-            dgvProgram.DataSource = null;
-            dgvProgram.DataSource = dt;
-            dgvProgram.ClearSelection();
-        }
-
-        private void UpdateProgramChart(ProgramSetting ps)
-        {
-            lbStepCount.Text = string.Format("Used Steps = {0} / 150", programSettingList.Sum(t => t.ValueList.Count));
-
-            programChart.Series[0].Points.Clear();
-            programChart.Series[1].Points.Clear();
-
-            double totaltime = 0.0;
-            double ymax = 0.0;
-
-            programChart.Series[0].Points.Add(new DataPoint { XValue = 0, YValues = new double[] { 0 } });
-            programChart.Series[1].Points.Add(new DataPoint { XValue = 0, YValues = new double[] { 0 } });
-
-            for (int i = 0; i < ps.ValueList.Count; i++)
-            {
-                if (ymax < ps.ValueList[i].Volt1)
-                    ymax = ps.ValueList[i].Volt1;
-
-                if (ymax < ps.ValueList[i].Volt2)
-                    ymax = ps.ValueList[i].Volt2;
-
-                programChart.Series[0].Points.Add(new DataPoint { XValue = totaltime, YValues = new double[] { ps.ValueList[i].Volt1 } });
-                programChart.Series[1].Points.Add(new DataPoint { XValue = totaltime, YValues = new double[] { ps.ValueList[i].Volt2 } });
-                totaltime += ps.ValueList[i].OnTime;
-            }
-
-            if (ps.ValueList.Count > 0)
-            {
-                programChart.Series[0].Points.Add(new DataPoint { XValue = totaltime, YValues = new double[] { ps.ValueList.Last().Volt1 } });
-                programChart.Series[1].Points.Add(new DataPoint { XValue = totaltime, YValues = new double[] { ps.ValueList.Last().Volt2 } });
-
-                programChart.ChartAreas[0].AxisX.Maximum = totaltime;
-            }
-
-            if (ymax == 0)
-                ymax = 1;
-            programChart.ChartAreas[0].AxisY.Maximum = ymax;
-        }
-
-        private void btnNew_Click(object sender, EventArgs e)
-        {
-            if (programSettingList.Sum(t => t.ValueList.Count) > 0)
-            {
-                if (MessageBox.Show("This action will be remove existing items.", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
-                    return;
-            }
-
-            InitializeProgramSetting();
-            cmbProgram.Text = "1";
-        }
-
-        private void btnLoad_Click(object sender, EventArgs e)
-        {
-            if (programSettingList.Sum(t => t.ValueList.Count) > 0)
-            {
-                if (MessageBox.Show("This action will be remove existing items.", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
-                    return;
-            }
-
-            OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "ProgramScript(*.csv)|*.csv";
-            dialog.InitialDirectory = Application.StartupPath + "\\ProgramSetting_Script";
-
-            if (dialog.ShowDialog() == DialogResult.OK)
-            {
-                if (!dialog.FileName.Contains(_uiCulture))
-                {
-                    MessageBox.Show("File Culture Error: your culture " + _uiCulture);
-                    return;
-                }
-
-                programSettingList.Clear();
-                using Stream st = dialog.OpenFile();
-                using StreamReader sr = new StreamReader(st);
-                string str = string.Empty;
-                string[] strfield = null;
-                ProgramSetting u = new ProgramSetting();
-                int row = 0;
-
-                while ((str = sr.ReadLine()) != null)
-                {
-                    row++;
-                    try
-                    {
-                        if (_uiCulture.Contains("EU"))
-                            strfield = str.Split(';');
-                        else
-                            strfield = str.Split(',');
-
-                        if (strfield[0] == "PROG")
-                        {
-                            try
-                            {
-                                u = new ProgramSetting();
-                                u.ValueList = new List<ProgramValue>();
-                                u.Index = int.Parse(strfield[1]);
-                                u.Repeat = int.Parse(strfield[5]);
-                                u.NextIndex = int.Parse(strfield[7]);
-                                programSettingList.Add(u);
-                            }
-                            catch (Exception ex)
-                            {
-                                ex.ToString();
-                                MessageBox.Show("This program script format is not correctly.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                InitializeProgramSetting();
-                                return;
-                            }
-                        }
-                        else if (strfield[0] == "STEP" || string.IsNullOrWhiteSpace(strfield[0]))
-                        { }
-                        else
-                        {
-                            if (_uiCulture.Contains("EU"))
-                                strfield = str.Split(';');
-                            else
-                                strfield = str.Split(',');
-
-                            if (runProduct.Channel == 1)
-                            {
-                                if (strfield.Length > 5)
-                                {
-                                    if (strfield[5] != "")
-                                    {
-                                        MessageBox.Show("This program script format is not correctly.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                        InitializeProgramSetting();
-                                        return;
-                                    }
-                                }
-                                else if (strfield.Length != 5)
-                                {
-                                    MessageBox.Show("This program script format is not correctly.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                    InitializeProgramSetting();
-                                    return;
-                                }
-                            }
-                            else if (runProduct.Channel == 2)
-                            {
-                                if (strfield.Length != 8)
-                                {
-                                    MessageBox.Show("This program script format is not correctly.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                    InitializeProgramSetting();
-                                    return;
-                                }
-                            }
-
-                            double ontime = double.Parse(strfield[1]);
-                            double volt = double.Parse(strfield[2]);
-                            double curr = double.Parse(strfield[4]);
-                            double srv = double.Parse(strfield[3]);
-                            double volt2 = 0.0;
-                            double curr2 = 0.0;
-                            double srv2 = 0.0;
-
-                            if (runProduct.Channel == 2)
-                            {
-                                volt2 = double.Parse(strfield[5]);
-                                curr2 = double.Parse(strfield[7]);
-                                srv2 = double.Parse(strfield[6]);
-                            }
-
-                            if (runProduct.SpecVolt2 == 0)
-                            {
-                                if (ontime > 20000 || ontime < 0.01)
-                                {
-                                    MessageBox.Show(string.Format("The value of time is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                    InitializeProgramSetting();
-                                    return;
-                                }
-                                if (volt > runProduct.RealVolt1 || volt < 0)
-                                {
-                                    MessageBox.Show(string.Format("The value of voltage is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                    InitializeProgramSetting();
-                                    return;
-                                }
-                                if (srv > runProduct.Slewrate || srv < 0)
-                                {
-                                    MessageBox.Show(string.Format("The value of SRV is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                    InitializeProgramSetting();
-                                    return;
-                                }
-                                if (curr > runProduct.RealCurr1 || curr < 0)
-                                {
-                                    MessageBox.Show(string.Format("The value of current is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                    InitializeProgramSetting();
-                                    return;
-                                }
-
-                                if (runProduct.Channel == 2)
-                                {
-                                    if (volt2 > runProduct.RealVolt1 || volt2 < 0)
-                                    {
-                                        MessageBox.Show(string.Format("The value of voltage is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                        InitializeProgramSetting();
-                                        return;
-                                    }
-                                    if (srv2 > runProduct.Slewrate || srv2 < 0)
-                                    {
-                                        MessageBox.Show(string.Format("The value of SRV is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                        InitializeProgramSetting();
-                                        return;
-                                    }
-                                    if (curr2 > runProduct.RealCurr1 || curr2 < 0)
-                                    {
-                                        MessageBox.Show(string.Format("The value of current is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                        InitializeProgramSetting();
-                                        return;
-                                    }
-                                }
-                            }
-                            else
-                            {
-                                if (ontime > 20000 || ontime < 0.01)
-                                {
-                                    MessageBox.Show(string.Format("The value of time is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                    InitializeProgramSetting();
-                                    return;
-                                }
-                                if (volt > runProduct.RealVolt2 || volt < 0)
-                                {
-                                    MessageBox.Show(string.Format("The value of voltage is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                    InitializeProgramSetting();
-                                    return;
-                                }
-                                if (srv > runProduct.Slewrate || srv < 0)
-                                {
-                                    MessageBox.Show(string.Format("The value of SRV is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                    InitializeProgramSetting();
-                                    return;
-                                }
-                                if (volt <= runProduct.RealVolt1)
-                                {
-                                    if (curr > runProduct.RealCurr1 || curr < 0)
-                                    {
-                                        MessageBox.Show(string.Format("The value of current is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                        InitializeProgramSetting();
-                                        return;
-                                    }
-                                }
-                                else
-                                {
-                                    if (curr > runProduct.RealCurr2 || curr < 0)
-                                    {
-                                        MessageBox.Show(string.Format("The value of current is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                        InitializeProgramSetting();
-                                        return;
-                                    }
-                                }
-
-                                if (runProduct.Channel == 2)
-                                {
-                                    if (volt2 > runProduct.RealVolt2 || volt2 < 0)
-                                    {
-                                        MessageBox.Show(string.Format("The value of voltage is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                        InitializeProgramSetting();
-                                        return;
-                                    }
-                                    if (srv2 > runProduct.Slewrate || srv2 < 0)
-                                    {
-                                        MessageBox.Show(string.Format("The value of SRV is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                        InitializeProgramSetting();
-                                        return;
-                                    }
-                                    if (volt2 <= runProduct.RealVolt1)
-                                    {
-                                        if (curr2 > runProduct.RealCurr1 || curr2 < 0)
-                                        {
-                                            MessageBox.Show(string.Format("The value of current is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                            InitializeProgramSetting();
-                                            return;
-                                        }
-                                    }
-                                    else
-                                    {
-                                        if (curr2 > runProduct.RealCurr2 || curr2 < 0)
-                                        {
-                                            MessageBox.Show(string.Format("The value of current is out of the range at row {0}.", row), "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                                            InitializeProgramSetting();
-                                            return;
-                                        }
-                                    }
-                                }
-                            }
-
-                            var v = new ProgramValue();
-                            v.Order = int.Parse(strfield[0]);
-                            v.OnTime = ontime;
-                            v.Volt1 = (double)Math.Floor((decimal)volt * (decimal)Math.Pow(10, runProduct.VoltPoint)) / Math.Pow(10, runProduct.VoltPoint);
-                            v.SRV1 = (double)Math.Floor((decimal)srv * (decimal)Math.Pow(10, 3)) / Math.Pow(10, 3);
-                            v.Curr1 = (double)Math.Floor((decimal)curr * (decimal)Math.Pow(10, runProduct.CurrPoint)) / Math.Pow(10, runProduct.CurrPoint);
-
-                            if (runProduct.Channel == 2)
-                            {
-                                v.Volt2 = (double)Math.Floor((decimal)volt2 * (decimal)Math.Pow(10, runProduct.VoltPoint)) / Math.Pow(10, runProduct.VoltPoint);
-                                v.SRV2 = (double)Math.Floor((decimal)srv2 * (decimal)Math.Pow(10, 3)) / Math.Pow(10, 3);
-                                v.Curr2 = (double)Math.Floor((decimal)curr2 * (decimal)Math.Pow(10, runProduct.CurrPoint)) / Math.Pow(10, runProduct.CurrPoint);
-                            }
-
-                            u.ValueList.Add(v);
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        ex.ToString();
-                        MessageBox.Show("This program script format is not correctly.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                        InitializeProgramSetting();
-                        return;
-                    }
-                }
-
-                if (u.Index == 10)
-                {
-                    if (cmbProgram.Text == "1")
-                        this.cmbProgram_SelectedIndexChanged(null, null);
-                    else
-                        cmbProgram.Text = "1";
-                }
-                else
-                {
-                    MessageBox.Show("This program script format is not correctly.", "Warning", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    InitializeProgramSetting();
-                }
-            }
-        }
-
-        private void btnSaveAs_Click(object sender, EventArgs e)
-        {
-            SaveFileDialog dialog = new SaveFileDialog();
-            dialog.Filter = "Program Setting Script(*.csv)|*.csv";
-            dialog.FileName = string.Format("{0}_{1}_{2}", _readIDNName, DateTime.Now.ToString("yyyyMMdd_HHmmss"), _uiCulture);
-            dialog.InitialDirectory = Application.StartupPath + "\\ProgramSetting_Script";
-
-            if (dialog.ShowDialog() == DialogResult.OK)
-            {
-                Stream st = dialog.OpenFile();
-                StreamWriter sw = new StreamWriter(st);
-
-                for (int i = 0; i < 10; i++)
-                {
-                    if (_uiCulture.Contains("US")) sw.WriteLine("PROG,{0},TOTA,{1},REP,{2},NEXT,{3}", i + 1, programSettingList[i].ValueList.Count, programSettingList[i].Repeat, programSettingList[i].NextIndex);
-                    if (_uiCulture.Contains("EU")) sw.WriteLine("PROG;{0};TOTA;{1};REP;{2};NEXT;{3}", i + 1, programSettingList[i].ValueList.Count, programSettingList[i].Repeat, programSettingList[i].NextIndex);
-
-                    if (runProduct.Channel == 1)
-                    {
-                        if (_uiCulture.Contains("US"))
-                        {
-                            if (i == 0)
-                                sw.WriteLine("STEP,ON TIME,VOLT,SRV,CURR");
-                            for (int j = 0; j < programSettingList[i].ValueList.Count; j++)
-                                sw.WriteLine("{0},{1},{2},{3},{4}", j + 1, programSettingList[i].ValueList[j].OnTime, programSettingList[i].ValueList[j].Volt1, programSettingList[i].ValueList[j].SRV1, programSettingList[i].ValueList[j].Curr1);
-                        }
-                        else
-                        {
-                            if (i == 0)
-                                sw.WriteLine("STEP;ON TIME;VOLT;SRV;CURR");
-                            for (int j = 0; j < programSettingList[i].ValueList.Count; j++)
-                                sw.WriteLine("{0};{1};{2};{3};{4}", j + 1, programSettingList[i].ValueList[j].OnTime, programSettingList[i].ValueList[j].Volt1, programSettingList[i].ValueList[j].SRV1, programSettingList[i].ValueList[j].Curr1);
-                        }
-                    }
-                    else
-                    {
-                        if (i == 0)
-                        {
-                            if (_uiCulture.Contains("US"))
-                                sw.WriteLine("STEP,ON TIME,VOLT,SRV,CURR,VOLT2,SRV2,CURR2");
-                            if (_uiCulture.Contains("EU"))
-                                sw.WriteLine("STEP;ON TIME;VOLT;SRV;CURR;VOLT2;SRV2;CURR2");
-                        }
-                        if (_uiCulture.Contains("US"))
-                        {
-                            for (int j = 0; j < programSettingList[i].ValueList.Count; j++)
-                                sw.WriteLine("{0},{1},{2},{3},{4},{5},{6},{7}", j + 1, programSettingList[i].ValueList[j].OnTime, programSettingList[i].ValueList[j].Volt1, programSettingList[i].ValueList[j].SRV1, programSettingList[i].ValueList[j].Curr1, programSettingList[i].ValueList[j].Volt2, programSettingList[i].ValueList[j].SRV2, programSettingList[i].ValueList[j].Curr2);
-                        }
-                        else
-                        {
-                            for (int j = 0; j < programSettingList[i].ValueList.Count; j++)
-                                sw.WriteLine("{0};{1};{2};{3};{4};{5};{6};{7}", j + 1, programSettingList[i].ValueList[j].OnTime, programSettingList[i].ValueList[j].Volt1, programSettingList[i].ValueList[j].SRV1, programSettingList[i].ValueList[j].Curr1, programSettingList[i].ValueList[j].Volt2, programSettingList[i].ValueList[j].SRV2, programSettingList[i].ValueList[j].Curr2);
-                        }
-                    }
-                    sw.WriteLine("");
-                }
-
-                sw.Close();
-                st.Close();
-
-                MessageBox.Show("Save successful");
-            }
-        }
-
-        private void btnSendDut_Click(object sender, EventArgs e)
-        {
-            Thread tdut = new Thread(SendDutProgramThread);
-            tdut.IsBackground = true;
-            tdut.Start();
-
-            btnReadDut.Enabled = false;
-            btnProgramRun.Enabled = false;
-        }
-
-        private void btnReadDut_Click(object sender, EventArgs e)
-        {
-            if (programSettingList.Sum(t => t.ValueList.Count) > 0)
-            {
-                if (MessageBox.Show("This action will be remove existing items.", "Warning", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.No)
-                    return;
-            }
-
-            Thread tdut = new Thread(ReadDutProgramThread);
-            tdut.IsBackground = true;
-            tdut.Start();
-
-            btnSendDut.Enabled = false;
-            btnProgramRun.Enabled = false;
-        }
-        #endregion
     }
 }

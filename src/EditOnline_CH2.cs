@@ -48,16 +48,15 @@ namespace Program_Software
 
         void EditOnline_CH2_Load(object sender, EventArgs e)
         {
-            string sTmp = string.Empty;
             if (p.SpecVolt2 != 0)
             {
-                lbVolt1.Text = lbVolt2.Text = sTmp = string.Format("( {0}V / {1}V )", p.RealVolt1, p.RealVolt2);
-                lbCurr1.Text = lbCurr2.Text = sTmp = string.Format("( {0}A / {1}A )", p.RealCurr1, p.RealCurr2);
+                lbVolt1.Text = lbVolt2.Text = string.Format("( {0}V / {1}V )", p.RealVolt1, p.RealVolt2);
+                lbCurr1.Text = lbCurr2.Text = string.Format("( {0}A / {1}A )", p.RealCurr1, p.RealCurr2);
             }
             else
             {
-                lbVolt1.Text = lbVolt2.Text = sTmp = string.Format("( {0}V )", p.RealVolt1);
-                lbCurr1.Text = lbCurr2.Text = sTmp = string.Format("( {0}A )", p.RealCurr1);
+                lbVolt1.Text = lbVolt2.Text = string.Format("( {0}V )", p.RealVolt1);
+                lbCurr1.Text = lbCurr2.Text = string.Format("( {0}A )", p.RealCurr1);
             }
 
             txtTime.Text = ots.TimeValue.ToString();

@@ -51,18 +51,17 @@ namespace Program_Software
 
         void EditProgram_CH2_Load(object sender, EventArgs e)
         {
-            string str;
             if (p.SpecVolt2 != 0d)
             {
-                lbVolt2.Text = str = lbVolt1.Text = string.Format("( {0}V / {1}V )", p.RealVolt1, p.RealVolt2);
-                lbSRV2.Text = str = lbSRV1.Text = string.Format("( {0}V )", p.Slewrate);
-                lbCurr2.Text = str = lbCurr1.Text = string.Format("( {0}A / {1}A )", p.RealCurr1,p.RealCurr2);
+                lbVolt2.Text = lbVolt1.Text = string.Format("( {0}V / {1}V )", p.RealVolt1, p.RealVolt2);
+                lbSRV2.Text = lbSRV1.Text = string.Format("( {0}V )", p.Slewrate);
+                lbCurr2.Text = lbCurr1.Text = string.Format("( {0}A / {1}A )", p.RealCurr1,p.RealCurr2);
             }
             else
             { 
-                lbVolt2.Text = str = lbVolt1.Text = string.Format("( {0}V )", p.RealVolt1);
-                lbSRV2.Text = str = lbSRV1.Text = string.Format("( {0}V )", p.Slewrate);
-                lbCurr2.Text = str = lbCurr1.Text = string.Format("( {0}A )", p.RealCurr1);
+                lbVolt2.Text = lbVolt1.Text = string.Format("( {0}V )", p.RealVolt1);
+                lbSRV2.Text = lbSRV1.Text = string.Format("( {0}V )", p.Slewrate);
+                lbCurr2.Text = lbCurr1.Text = string.Format("( {0}A )", p.RealCurr1);
             }
 
             txtTime.Text = pv.OnTime.ToString();

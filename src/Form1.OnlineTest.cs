@@ -347,8 +347,8 @@ namespace Program_Software
 
             double v = 0.0, c = 0.0;
 
-            volt = double.TryParse(arrayString[index].ToString(), out v) ? v : 0;
-            curr = double.TryParse(arrayString[index + 1].ToString(), out c) ? c : 0;
+            volt = double.TryParse(arrayString[index], out v) ? v : 0;
+            curr = double.TryParse(arrayString[index + 1], out c) ? c : 0;
         }
 
         private void btnOnlineSave_Click(object sender, EventArgs e)

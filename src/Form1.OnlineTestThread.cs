@@ -27,7 +27,6 @@ namespace Program_Software
             int OS_Time = 0;//OS時間誤差           
             try
             {
-                bool isChangeFirstRun = true;
                 isEditOnlineTest = false;
                 CH1_Volt_List.Clear();
                 CH1_Curr_List.Clear();
@@ -174,14 +173,12 @@ namespace Program_Software
                         {
                             timeList.Clear();
 
-                            DateTime temp;
                             DateTime thisSet_sTime;
 
                             // First Delay
                             if (currStep == 0)
                             {
-                                temp = DateTime.Now;
-                                thisSet_sTime = temp.AddMilliseconds(First_Time_Delay + 100);
+                                thisSet_sTime = DateTime.Now.AddMilliseconds(First_Time_Delay + 100);
                                 DateTime Start = DateTime.Now;
                                 for (int i = 0; i < milliSec_List.Count; i++)
                                 {
@@ -560,8 +557,7 @@ namespace Program_Software
                             DateTime thisSetStart_DT;
                             if (currStep == 0)
                             {
-                                DateTime temp = DateTime.Now;
-                                thisSetStart_DT = temp.AddMilliseconds(First_Time_Delay + 100);
+                                thisSetStart_DT = DateTime.Now.AddMilliseconds(First_Time_Delay + 100);
                                 
                                 DateTime Start= DateTime.Now;//实际设置时间
                                 for (int i = 0; i < milliSec_List.Count; i++)
@@ -609,7 +605,6 @@ namespace Program_Software
                             }));
 
                             bool isDelayBefore = true;
-                            ulong temp_t = (ulong)(OnlineTestSettingClone[currStep].RunSeconde * 10000000);
                            
 
                             ReportData.Add("Step," + (currStep + 1)); swOnlineReport.WriteLine("Step," + (currStep + 1));

@@ -85,9 +85,9 @@ namespace Program_Software
                 {
                     icom.Open();
                 }
-                catch (Exception chx)
+                catch (Exception ex)
                 {
-                    MessageBox.Show("Open Communication Error: " + chx.Message);
+                    MessageBox.Show("Open Communication Error: " + ex.Message);
                     return;
                 }
 
@@ -96,9 +96,9 @@ namespace Program_Software
                 {
                     respond = ExecuteCommand(icom, cc, true, "*IDN?");
                 }
-                catch (Exception idnx)
+                catch (Exception ex)
                 {
-                    respond = idnx.Message;
+                    respond = ex.Message;
                 }
                 if (respond.Contains("Fail"))
                 {
@@ -113,9 +113,9 @@ namespace Program_Software
                     {
                         _readIDNName = respond.Split(',')[1].Trim();
                     }
-                    catch (Exception dozx)
+                    catch (Exception ex)
                     {
-                        MessageBox.Show(_readIDNName + ", " + dozx.Message);
+                        MessageBox.Show(_readIDNName + ", " + ex.Message);
                     }
 
                     if (productList.Count(t => _readIDNName == t.Name) > 0)

@@ -213,14 +213,11 @@ namespace BK_Product_Info
             names = new List<string>();
             sCPIs = new List<string>();
 
-            int i = 0;
             foreach (var Item in obj.GetType().GetProperties())
             {
                 try
                 {
                     string name = Item.Name;
-
-                    System.Reflection.PropertyInfo ReturnName = obj.GetType().GetProperty(Item.Name);
 
                     string sCPI = Item.GetValue(obj, null).ToString();
                     
@@ -233,7 +230,6 @@ namespace BK_Product_Info
                 catch 
                 {
                 }
-                i++;
             }
 
             

@@ -485,7 +485,7 @@ namespace LanveTra
             int Err;
             byte[] cpInitConfig = new byte[512];
             cpInitConfig[0] = 0;
-            cpInitConfig[1] = 0; ;
+            cpInitConfig[1] = 0;
 
             VCI_SDK.VCI_Set_MOD_Ex(cpInitConfig);
             Err = VCI_SDK.VCI_OpenCAN_NoStruct(((byte)int.Parse(portName.Substring(3))), CANBUS_PC_ID, (uint)(Convert.ToSingle(baudrate)*1000), (uint)(Convert.ToSingle(baudrate) * 1000));

@@ -40,7 +40,7 @@ namespace LanveTra
             {
                 for (int i = 0; i < str.Length; i++)
                 {
-                    string st = str[i].ToString();
+                    string st = str[i];
                     int j = Array.IndexOf(str, st);
                     str[j] = st.Replace(".", ",");
                 }
@@ -168,13 +168,13 @@ namespace LanveTra
 
         static void RpcReplyPacketInit(ref RpcReplyPacket sRpcReplyPacket)
         {
-            sRpcReplyPacket.xid = (UInt32)ZERO;
-            sRpcReplyPacket.type = (UInt32)ZERO;
-            sRpcReplyPacket.rbody.replystate = (UInt32)ZERO;
+            sRpcReplyPacket.xid = ZERO;
+            sRpcReplyPacket.type = ZERO;
+            sRpcReplyPacket.rbody.replystate = ZERO;
             sRpcReplyPacket.rbody.verf.flavor = auth_flavor.AUTH_NULL;
-            sRpcReplyPacket.rbody.verf.length = (UInt32)ZERO;
-            sRpcReplyPacket.rbody.acceptstate = (UInt32)ZERO;
-            sRpcReplyPacket.port = (UInt32)ZERO;
+            sRpcReplyPacket.rbody.verf.length = ZERO;
+            sRpcReplyPacket.rbody.acceptstate = ZERO;
+            sRpcReplyPacket.port = ZERO;
         }
 
         static byte[] GetBytes(RpcCallPacket sRpcCallPacket)
